@@ -1,0 +1,76 @@
+using System.ComponentModel;     // Category
+using System.Drawing.Design;     // UITypeEditor
+
+using System.Xml.Linq;
+
+using CydaTo;
+
+namespace Ipa
+{
+	/// <summary>
+	/// Same layout as AX_KleinraeumigerLandschaftsteil: an optional type picked from a list and an
+	/// optional name.
+	/// </summary>
+	public class AX_Landschaft : AU_Objekt
+	{
+		private string ltp;		// landschaftstyp (0..1)
+		private string nam;		// name (0..1)
+
+		public AX_Landschaft() { Init(); }
+		/// <summary>
+		/// Init runs first so that attributes missing from the XML remain undefined.
+		/// </summary>
+		public AX_Landschaft( XElement xeParent ) { Init(); FromXml( xeParent ); }
+
+		public override void Init()
+		{
+			base.Init();
+
+			Undef.Set( out ltp );
+			Undef.Set( out nam );
+		}
+
+		[Category( "AX_Landschaft" ),
+		 Editor( typeof( SelectEditor ), typeof( UITypeEditor ) ),
+		]
+		public string landschaftstyp {
+			get { return ltp; }
+			set { ltp = value; }
+		}
+	
+		[Category( "AX_Landschaft" )]
+		public string name {
+			get { return nam; }
+			set { nam = value; }
+		}
+	
+
+		public override bool IsUndef()
+		{
+			// The object counts as undefined only if the base part and both attributes are unset.
+			return base.IsUndef() && Undef.Is( ltp ) && Undef.Is( nam );
+		}
+
+		public override void FromXml( XElement xeParent )
+		{
+			base.FromXml( xeParent );
+
+			foreach( XElement xe in xeParent.Elements() ) {
+				// A repeated element overwrites the earlier value; other names are left to the
+				// base class.
+				if( xe.Name.LocalName == "landschaftstyp" ) { ltp = xe.Value; }
+				else if( xe.Name.LocalName == "name" ) { nam = xe.Value; }
+			}
+		}
+
+		public override void FillXml( XElement xeParent )
+		{
+			base.FillXml( xeParent );
+
+			if( !Undef.Is( ltp ) ) { xeParent.Add( Alkis.Element( "landschaftstyp", ltp ) ); }
+			if( !Undef.Is( nam ) ) { xeParent.Add( Alkis.Element( "name", nam ) ); }
+		}
+
+	}
+
+}

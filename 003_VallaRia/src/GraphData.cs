@@ -1,0 +1,13 @@
+namespace VallaRia
+{
+    //------------------------------------------------------
+    public class GraphData
+    {
+        public GraphData()
+        {
+        }
+
+
+    } // cl GraphData
+
+} // ns VallaRia
