@@ -264,9 +264,8 @@ namespace CydaTo
 		/// <returns></returns>
 		public static double GetFloat(string name)
 		{
-			// Parses with the current culture, while AddFloat always writes '.'; under a culture
-			// with ',' as decimal separator the read value can differ.
-			return double.Parse(GetValue(name));
+			// AddFloat always writes '.', so the value is read the same way under every culture.
+			return double.Parse(GetValue(name), System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
