@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using CydaTo;
 
 namespace VallaRia {
   public class GeoMapperXml {

@@ -198,7 +198,7 @@ namespace VallaRia
         {
             m_translate.X = 0;
             m_translate.Y = 0;
-            foreach (var ve in m_pointVisuals.Children)
+            foreach (VisualElement ve in m_pointVisuals.Children)
             {
                 if (ve.Type == VisualType.DigitPoint)
                     RefreshPoint(ve);
@@ -220,7 +220,7 @@ namespace VallaRia
             // click must be within 5 geo units.
             double searchRadius = m_searchRadius / m_view.Transform.Matrix.M11;
             m_view.Transform.Inverse.TryTransform(pt, out locPt);
-            foreach (var ve in m_pointVisuals.Children)
+            foreach (VisualElement ve in m_pointVisuals.Children)
             {
                 Geo2dPoint gp = ve.Data as Geo2dPoint;
                 dx = gp.Y - locPt.X;

@@ -15,7 +15,15 @@ namespace VallaRia
         ZoomPoints,
         SelectPoint,
         SelectGeom,
-        HelpGeom
+        HelpGeom,
+        Digit,
+        DigitText,
+        GeoMap,
+        GeoPoint,
+        RefLine,
+        RefPoint,
+        Select,
+        VisualContainer
     }
 
     public enum SelectGeometryType

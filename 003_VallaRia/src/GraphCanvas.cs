@@ -63,6 +63,16 @@ namespace VallaRia
             m_visuals = new VisualCollection(this);
         }
 
+        /// <summary>
+        /// Filled behind the visuals, so that the whole canvas takes mouse input.
+        /// </summary>
+        public Brush Background { get; set; }
+
+        protected override void OnRender(DrawingContext dc)
+        {
+            dc.DrawRectangle(Background, null, new Rect(RenderSize));
+        }
+
         public VisualCollection Visuals
         {
             get

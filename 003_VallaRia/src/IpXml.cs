@@ -22,10 +22,10 @@ namespace VallaRia
         public double StrToDbl(string s)
         {
             double d;
-            // The '.' is swapped for ',' before parsing with the current culture, so input like
-            // "12.5" reads only under a culture with a comma decimal separator. Unparseable text
-            // gives NaN.
-            if (!double.TryParse(s.Replace('.', ','), out d)) d = double.NaN;
+            // A ',' is read as the decimal separator too, whatever the machine's culture.
+            // Unparseable text gives NaN.
+            if (!double.TryParse(s.Replace(',', '.'), System.Globalization.NumberStyles.Float,
+                System.Globalization.CultureInfo.InvariantCulture, out d)) d = double.NaN;
             return d;
         }
 
@@ -143,7 +143,7 @@ namespace VallaRia
         }
 
         #region 定数
-        protected double m_gradPi = 0.015707963267948967;  //PI / 200
+        protected double m_gradPi = IpMath.GradPi;
         #endregion
     }
 

@@ -50,7 +50,7 @@ namespace VallaRia
             // Reset for each file, so the first zenith angle of each file can revise the unit.
             m_checkZenithAngle = false;
             m_xeSurveys = Elements(m_xdIn.Root, "Survey");
-            if (m_xeSurveys != null)
+            if (m_xeSurveys.Any())
             {
                 XmlWriterSettings xws = new XmlWriterSettings();
                 xws.Indent = true;
@@ -105,7 +105,7 @@ namespace VallaRia
                     {
                         case "InstrumentSetup":
                             ieGroup = Elements(xe, "ObservationGroup", "RawObservation");
-                            // A setup with nested observations reuses m_polarStp and is not
+                            // A setup with nested observations gets its own PolarStp and is not
                             // registered. A setup without them is registered so later
                             // ObservationGroups can find it by setupID.
                             if (ieGroup.Count() > 0)
@@ -153,7 +153,7 @@ namespace VallaRia
                 }
                 else
                 {
-                    m_polarStp.Init();
+                    m_polarStp = new PolarStp();
                 }
             }
             else

@@ -1,4 +1,5 @@
 using System;
+using CydaTo;
 
 namespace VallaRia
 {

@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace VallaRia
+{
+    /// <summary>
+    /// A map bitmap drawn in its pixel coordinates.
+    /// </summary>
+    public class ImageGraph
+    {
+        private BitmapSource m_bitmap;
+        private Rect m_rect;
+        private ImageDrawing m_drawing;
+
+        public ImageGraph(string file)
+        {
+            BitmapImage bitmap = new BitmapImage();
+            bitmap.BeginInit();
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.UriSource = new Uri(Path.GetFullPath(file));
+            bitmap.EndInit();
+            m_bitmap = bitmap;
+            m_rect = new Rect(0, 0, bitmap.PixelWidth, bitmap.PixelHeight);
+            m_drawing = new ImageDrawing(m_bitmap, m_rect);
+        }
+
+        public BitmapSource Bitmap { get { return m_bitmap; } }
+
+        public Rect Rect { get { return m_rect; } }
+
+        public ImageDrawing Drawing { get { return m_drawing; } }
+    }
+}
