@@ -12,7 +12,7 @@ namespace CydaTo
 		/// Display the items in TreeView, which is fully expanded.
 		/// </summary>
 		/// <param name="treeView">A TreeView which is itemized.</param>
-		public static void FullExpand(TreeView treeView)
+		public static void FullExpand(this TreeView treeView)
 		{
 			// Items that are not TreeViewItem become null and make the recursive call throw.
 			for (int i = 0; i < treeView.Items.Count; i++)
@@ -28,7 +28,7 @@ namespace CydaTo
 		/// Display the items in TreeView, which is fully collapsed.
 		/// </summary>
 		/// <param name="treeView">A TreeView which is itemized.</param>
-		public static void FullCollapse(TreeView treeView)
+		public static void FullCollapse(this TreeView treeView)
 		{
 			for (int i = 0; i < treeView.Items.Count; i++)
 			{
@@ -153,7 +153,7 @@ namespace CydaTo
 			return exist;
 		}
 
-		public static string SubtractFileExt(string filename)
+		public static string SubtractFileExt(this string filename)
 		{
 			int i = filename.LastIndexOf('.');
 

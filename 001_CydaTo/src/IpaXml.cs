@@ -91,7 +91,7 @@ namespace CydaTo
         /// <param name="parent"></param>
         /// <param name="attrs"></param>
         /// <returns></returns>
-        public static bool HasAttributes(XElement parent, params string[] attrs)
+        public static bool HasAttributes(this XElement parent, params string[] attrs)
         {
             bool pass = true;
             HashSet<string> hash = new HashSet<string>();
@@ -118,7 +118,7 @@ namespace CydaTo
         /// <param name="parent"></param>
         /// <param name="attrs"></param>
         /// <returns></returns>
-        public static XElement FindElement(XElement parent, params string[] attrs)
+        public static XElement FindElement(this XElement parent, params string[] attrs)
         {
             bool pass;
             XElement ret = null;

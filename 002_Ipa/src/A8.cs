@@ -33,12 +33,12 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref bla);
-			Undef.Set(ref bua);
-			Undef.Set(ref bbk);
+			Undef.Set(out bla);
+			Undef.Set(out bua);
+			Undef.Set(out bbk);
 			bbz = null;
-			Undef.Set(ref bbn);
-			Undef.Set(ref lfd);
+			Undef.Set(out bbn);
+			Undef.Set(out lfd);
 		}
 		[CategoryAttribute("AX_Buchung_HistorischesFlurstueck")]
 		[EditorAttribute(typeof(SelectEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -218,7 +218,7 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref m_uri);
+			Undef.Set(out m_uri);
 		}
 		[CategoryAttribute("AX_Dienststellenlogo")]
 		public string uri
@@ -284,8 +284,8 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref lan);
-			Undef.Set(ref dst);
+			Undef.Set(out lan);
+			Undef.Set(out dst);
 		}
 		[CategoryAttribute("AX_Dienststelle_Schluessel")]
 		// AA_Bundesland
@@ -365,7 +365,7 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref des);
+			Undef.Set(out des);
 		}
 		[CategoryAttribute("AX_ErfassungMarkanterGelaendepunkt")]
 		[EditorAttribute(typeof(SelectEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -432,8 +432,8 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref des);
-			Undef.Set(ref idf);
+			Undef.Set(out des);
+			Undef.Set(out idf);
 		}
 		[CategoryAttribute("AX_Erfassung_DGM")]
 		[EditorAttribute(typeof(SelectEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -514,7 +514,7 @@ namespace Ipa
 		public void Init()
 		{
 			aks = null;
-			Undef.Set(ref m_uri);
+			Undef.Set(out m_uri);
 		}
 		[CategoryAttribute("AX_FGraphik")]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
@@ -606,8 +606,8 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref zae);
-			Undef.Set(ref nen);
+			Undef.Set(out zae);
+			Undef.Set(out nen);
 		}
 		[CategoryAttribute("AX_Flurstuecksnummer")]
 		// AA_Zaehler
@@ -704,9 +704,9 @@ namespace Ipa
 			// The double field is set through an out overload, unlike the string fields, which use
 			// ref.
 			Undef.Set(out mst);
-			Undef.Set(ref fag);
-			Undef.Set(ref amd);
-			Undef.Set(ref dfm);
+			Undef.Set(out fag);
+			Undef.Set(out amd);
+			Undef.Set(out dfm);
 		}
 		[CategoryAttribute("AX_FOLGEVA")]
 		public double? ausgabemasstab
@@ -829,9 +829,9 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref lan);
-			Undef.Set(ref gem);
-			Undef.Set(ref lfd);
+			Undef.Set(out lan);
+			Undef.Set(out gem);
+			Undef.Set(out lfd);
 		}
 		[CategoryAttribute("AX_Fortfuehrungsnummer")]
 		public string land
@@ -929,8 +929,8 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			Undef.Set(ref lan);
-			Undef.Set(ref gmn);
+			Undef.Set(out lan);
+			Undef.Set(out gmn);
 		}
 		[CategoryAttribute("AX_Gemarkung_Schluessel")]
 		public string land

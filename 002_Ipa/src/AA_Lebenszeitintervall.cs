@@ -28,8 +28,8 @@ namespace Ipa
         // Initialisierung
         public virtual void Init()
         {
-            Undef.Set(ref beg);
-            Undef.Set(ref end);
+            Undef.Set(out beg);
+            Undef.Set(out end);
         }
 
         // Functions
@@ -39,7 +39,7 @@ namespace Ipa
             {
                 // Null is stored as the undefined marker, so the getter returns null again.
                 if (value == null)
-                    Undef.Set(ref beg);
+                    Undef.Set(out beg);
                 else
                     beg = (DateTime)value;
             }
@@ -55,7 +55,7 @@ namespace Ipa
             set
             {
                 if (value == null)
-                    Undef.Set(ref end);
+                    Undef.Set(out end);
                 else
                     end = (DateTime)value;
             }
@@ -73,8 +73,8 @@ namespace Ipa
 
         public void SetUndef()
         {
-            Undef.Set(ref beg);
-            Undef.Set(ref end);
+            Undef.Set(out beg);
+            Undef.Set(out end);
         }
 
         public virtual void FromXml(XElement xeParent)

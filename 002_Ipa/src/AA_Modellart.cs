@@ -53,8 +53,8 @@ namespace Ipa
         #region PublicMethods
         public void Init()
         {
-            Undef.Set(ref stm);
-            Undef.Set(ref som);
+            Undef.Set(out stm);
+            Undef.Set(out som);
         }
         public bool IsUndef()
         {
@@ -62,8 +62,8 @@ namespace Ipa
         }
         public void SetUndef()
         {
-            Undef.Set(ref stm);
-            Undef.Set(ref som);
+            Undef.Set(out stm);
+            Undef.Set(out som);
         }
         public void FromXml(XElement xeParent)
         {

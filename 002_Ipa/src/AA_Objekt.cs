@@ -37,12 +37,12 @@ namespace Ipa
         // Initialisierung
         public virtual void Init()
         {
-            Undef.Set(ref oid);
+            Undef.Set(out oid);
             lzi = null;
             mat = null;
-            Undef.Set(ref anl);
-            Undef.Set(ref r_fdv);
-            Undef.Set(ref r_itv);
+            Undef.Set(out anl);
+            Undef.Set(out r_fdv);
+            Undef.Set(out r_itv);
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace Ipa
         /// </summary>
         public virtual void InitRel()
         {
-            Undef.Set(ref r_fdv);
-            Undef.Set(ref r_itv);
+            Undef.Set(out r_fdv);
+            Undef.Set(out r_itv);
         }
 
         // Functions
@@ -83,11 +83,11 @@ namespace Ipa
         public void SetUndef()
         {
             // anlass is left as it is, unlike in Init.
-            Undef.Set(ref oid);
+            Undef.Set(out oid);
             if (lzi != null) lzi.SetUndef();
             if (mat != null) mat.SetUndef();
-            Undef.Set(ref r_fdv);
-            Undef.Set(ref r_itv);
+            Undef.Set(out r_fdv);
+            Undef.Set(out r_itv);
         }
 
         public virtual void FromXml(XElement xeParent)

@@ -33,7 +33,7 @@ namespace Ipa {
 			base.Init();
 			// Undef marks a value as absent. FillXml writes only defined values, and IsUndef is
 			// true only when every member, including the base members, is undefined.
-			CydaTo.Undef.Set(ref pnr);
+			CydaTo.Undef.Set(out pnr);
 		}
 
 		[Category("AP_Darstellung")]
@@ -105,10 +105,10 @@ namespace Ipa {
 		/// </summary>
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref snr);
+			CydaTo.Undef.Set(out snr);
 			CydaTo.Undef.Set(out dpr);
-			CydaTo.Undef.Set(ref m_art);
-			CydaTo.Undef.Set(ref r_dzd);
+			CydaTo.Undef.Set(out m_art);
+			CydaTo.Undef.Set(out r_dzd);
 		}
 
 		/// <summary>
@@ -117,7 +117,7 @@ namespace Ipa {
 		public override void InitRel() {
 			base.InitRel();
 			// Resets only the relation reference and keeps the attribute values.
-			CydaTo.Undef.Set(ref r_dzd);
+			CydaTo.Undef.Set(out r_dzd);
 		}
 
 		[Category("AP_GPO")]
@@ -201,17 +201,17 @@ namespace Ipa {
 		/// 初期化
 		/// </summary>
 		public virtual void Init() {
-			CydaTo.Undef.Set(ref snr);
+			CydaTo.Undef.Set(out snr);
 			CydaTo.Undef.Set(out dpr);
-			CydaTo.Undef.Set(ref m_art);
-			CydaTo.Undef.Set(ref r_dzd);
+			CydaTo.Undef.Set(out m_art);
+			CydaTo.Undef.Set(out r_dzd);
 		}
 
 		/// <summary>
 		/// Rel メンバーの初期化
 		/// </summary>
 		public virtual void InitRel() {
-			CydaTo.Undef.Set(ref r_dzd);
+			CydaTo.Undef.Set(out r_dzd);
 		}
 
 		[Category("AP_GPO")]

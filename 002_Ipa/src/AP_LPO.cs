@@ -54,13 +54,13 @@ namespace Ipa
             base.Init();
 
             //- Attribute -
-            Undef.Set(ref snr);
+            Undef.Set(out snr);
             // dpr is an int, so undefined is kept as a marker value set through out rather than as
             // null.
             Undef.Set(out dpr);
-            Undef.Set(ref m_art);
+            Undef.Set(out m_art);
             //- Relationen -
-            Undef.Set(ref r_dzd);
+            Undef.Set(out r_dzd);
         }
 
 
@@ -73,7 +73,7 @@ namespace Ipa
             base.InitRel();
 
             //- Ausgangsrelationen -
-            Undef.Set(ref r_dzd);
+            Undef.Set(out r_dzd);
         }
 
 

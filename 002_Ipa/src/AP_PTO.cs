@@ -61,20 +61,20 @@ namespace Ipa
             base.Init();
             
             //- Attribute -
-            Undef.Set(ref snr);
+            Undef.Set(out snr);
             // The int and double fields take their undefined markers through out, since they
             // cannot hold null.
             Undef.Set(out dpr);
-            Undef.Set(ref m_art);
+            Undef.Set(out m_art);
             //- Relationen -
-            Undef.Set(ref r_dzd);
+            Undef.Set(out r_dzd);
             // Text content, alignment and the hat relation start undefined as well.
-            Undef.Set(ref sit);
+            Undef.Set(out sit);
             Undef.Set(out fsp);
             Undef.Set(out ska);
-            Undef.Set(ref fha);
-            Undef.Set(ref fva);
-            Undef.Set(ref r_hat);
+            Undef.Set(out fha);
+            Undef.Set(out fva);
+            Undef.Set(out r_hat);
             // Undefined rotation is a marker value, not 0 degrees.
             Undef.Set(out dwi);
         }
@@ -86,9 +86,9 @@ namespace Ipa
         public override void InitRel()
         {
             //- Ausgangsrelationen -
-            Undef.Set(ref r_dzd);
+            Undef.Set(out r_dzd);
             // Clears both outgoing relations; the attributes keep their values.
-            Undef.Set(ref r_hat);
+            Undef.Set(out r_hat);
         }
 
 

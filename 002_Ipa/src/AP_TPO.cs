@@ -54,16 +54,16 @@ public class AP_TPO // implements the Alkis ObjectType AP_TPO
   public void Init()
   //-------------------------------------
     {
-    Undef.Set(ref snr);       // String
+    Undef.Set(out snr);       // String
     Undef.Set(out dpr);       // integer
-    Undef.Set(ref m_art);      // String
-    Undef.Set(ref r_dzd);     // AX_Flurstueck
-    Undef.Set(ref sit);       // String
+    Undef.Set(out m_art);      // String
+    Undef.Set(out r_dzd);     // AX_Flurstueck
+    Undef.Set(out sit);       // String
     Undef.Set(out fsp);       // mm
     Undef.Set(out ska);       // double
-    Undef.Set(ref fha);       // String
-    Undef.Set(ref fva);       // String
-    Undef.Set(ref r_hat);     // AX_Flurstueck
+    Undef.Set(out fha);       // String
+    Undef.Set(out fva);       // String
+    Undef.Set(out r_hat);     // AX_Flurstueck
     }
 
   //-------------------------------------
@@ -71,8 +71,8 @@ public class AP_TPO // implements the Alkis ObjectType AP_TPO
   //-------------------------------------
     {
     // Clears only the two relations and leaves every attribute as it is.
-    Undef.Set(ref r_dzd);     // AX_Flurstueck
-    Undef.Set(ref r_hat);     // AX_Flurstueck
+    Undef.Set(out r_dzd);     // AX_Flurstueck
+    Undef.Set(out r_hat);     // AX_Flurstueck
     }
 
   #endregion Methods

@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Collections.Generic;

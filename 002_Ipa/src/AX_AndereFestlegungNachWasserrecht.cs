@@ -35,9 +35,9 @@ namespace Ipa
 			// Base state, here the surface object, is reset first so the base IsUndef check starts
 			// from undef.
 			base.Init();
-			Undef.Set(ref adf);
+			Undef.Set(out adf);
 			afs = null;
-			Undef.Set(ref num);
+			Undef.Set(out num);
 			daq = null;
 		}
 		/// <summary>Art der Festlegung (Schluesseltabelle: AX_ArtDerFestlegungWasserrecht).<br/>Eigenschaft der Konstruktionsart

@@ -47,7 +47,7 @@ namespace Ipa
         {
             base.Init();
             // Set in both Init and InitRel so that clearing only the relations also clears hat.
-            Undef.Set(ref r_hat);
+            Undef.Set(out r_hat);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_hat);
+            Undef.Set(out r_hat);
         }
         #region Relationen mit Get, Set
         /// <summary>

@@ -31,9 +31,9 @@ namespace Ipa
 
 		public void Init()
 		{
-			 CydaTo.Undef.Set(ref m_art);
-			 CydaTo.Undef.Set(ref adr);
-			 CydaTo.Undef.Set(ref dat);
+			 CydaTo.Undef.Set(out m_art);
+			 CydaTo.Undef.Set(out adr);
+			 CydaTo.Undef.Set(out dat);
 		}
 
 		#region simple properties
@@ -56,7 +56,7 @@ namespace Ipa
 		{
 			// An unset date shows as null in the grid, and assigning null puts the sentinel back.
 			get {return CydaTo.Undef.Is(dat) ? (DateTime?)null : (DateTime?)dat;}
-			set {if (value != null) dat = value.Value; else CydaTo.Undef.Set(ref dat);}
+			set {if (value != null) dat = value.Value; else CydaTo.Undef.Set(out dat);}
 		}
 
 		#endregion

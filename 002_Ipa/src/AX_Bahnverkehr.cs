@@ -34,13 +34,13 @@ namespace Ipa
 		{
 			// Base usage fields are reset first so the base IsUndef check also starts from undef.
 			base.Init();
-			Undef.Set(ref fkt);
-			Undef.Set(ref bkt);
+			Undef.Set(out fkt);
+			Undef.Set(out bkt);
 			// Null counts as undef in IsUndef and FillXml.
 			bez = null;
-			Undef.Set(ref nrb);
-			Undef.Set(ref znm);
-			Undef.Set(ref zus);
+			Undef.Set(out nrb);
+			Undef.Set(out znm);
+			Undef.Set(out zus);
 		}
 		/// <summary>funktion (Schluesseltabelle: AX_Funktion_Bahnverkehr).<br/>Eigenschaft der Konstruktionsart
 		/// <a href="AX_Bahnverkehr_Konstruktionsart.htm">AX_Bahnverkehr</i></a>.</summary>

@@ -29,9 +29,9 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bfk);
-            Undef.Set(ref nam);
-            Undef.Set(ref bkt);
+            Undef.Set(out bfk);
+            Undef.Set(out nam);
+            Undef.Set(out bkt);
         }
         #endregion
         #region properties

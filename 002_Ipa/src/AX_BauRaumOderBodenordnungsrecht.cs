@@ -58,17 +58,17 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref adf);
+            Undef.Set(out adf);
             afs = null;
-            Undef.Set(ref nam);
-            Undef.Set(ref bez);
+            Undef.Set(out nam);
+            Undef.Set(out bez);
             // The bool uses an Undef marker value as well, so "not set" can be told apart from
             // false when reading and in IsUndef.
-            Undef.Set(ref vor);
-            Undef.Set(ref dan);
-            Undef.Set(ref dbe);
-            Undef.Set(ref drk);
-            Undef.Set(ref dab);
+            Undef.Set(out vor);
+            Undef.Set(out dan);
+            Undef.Set(out dbe);
+            Undef.Set(out drk);
+            Undef.Set(out dab);
             daq = null;
         }
         #region Get, Set von BauRaumOderBodenordnungsrecht
@@ -137,7 +137,7 @@ namespace Ipa
                 if (value.HasValue)
                     vor = value.Value;
                 else
-                    Undef.Set(ref vor); 
+                    Undef.Set(out vor); 
             }
         }
 
@@ -160,7 +160,7 @@ namespace Ipa
                 if (value.HasValue)
                     dan = value.Value;
                 else
-                    Undef.Set(ref dan); 
+                    Undef.Set(out dan); 
             }
         }
 
@@ -181,7 +181,7 @@ namespace Ipa
                 if (value.HasValue)
                     dbe = value.Value;
                 else
-                    Undef.Set(ref dbe); 
+                    Undef.Set(out dbe); 
             }
         }
 
@@ -202,7 +202,7 @@ namespace Ipa
                 if (value.HasValue)
                     drk = value.Value;
                 else
-                    Undef.Set(ref drk); 
+                    Undef.Set(out drk); 
             }
         }
 
@@ -223,7 +223,7 @@ namespace Ipa
                 if (value.HasValue)
                     dab = value.Value;
                 else
-                    Undef.Set(ref dab); 
+                    Undef.Set(out dab); 
             }
         }
 

@@ -26,8 +26,8 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bbz);
-            Undef.Set(ref m_art);
+            Undef.Set(out bbz);
+            Undef.Set(out m_art);
         }
         #endregion
         #region properties

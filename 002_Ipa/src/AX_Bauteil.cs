@@ -54,12 +54,12 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bat);
-            Undef.Set(ref ofl);
+            Undef.Set(out bat);
+            Undef.Set(out ofl);
             // Numbers have no null, so out-parameter Undef.Set writes a marker value that the
             // nullable properties turn into null.
             Undef.Set(out dhu);
-            Undef.Set(ref daf);
+            Undef.Set(out daf);
             Undef.Set(out aog);
             Undef.Set(out bja);
         }

@@ -52,10 +52,10 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bwf);
-            Undef.Set(ref nam);
-            Undef.Set(ref bez);
-            Undef.Set(ref zus);
+            Undef.Set(out bwf);
+            Undef.Set(out nam);
+            Undef.Set(out bez);
+            Undef.Set(out zus);
         }
 
         #region referenzierte Member mit Get, Set

@@ -30,12 +30,12 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref bwf);
-			Undef.Set(ref nam);
+			Undef.Set(out bwf);
+			Undef.Set(out nam);
 			// The height is a double, so Undef.Set takes it by out, not by ref, to put the marker
 			// into it.
 			Undef.Set(out hho);
-			Undef.Set(ref zus);
+			Undef.Set(out zus);
 		}
 
 		[Category("AX_BauwerkOderAnlageFuerIndustrieUndGewerbe")]

@@ -28,9 +28,9 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bwf);
-            Undef.Set(ref nam);
-            Undef.Set(ref spo);
+            Undef.Set(out bwf);
+            Undef.Set(out nam);
+            Undef.Set(out spo);
         }
         #endregion
         #region properties

@@ -37,21 +37,21 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref pkg);
-            Undef.Set(ref m_art);
-            Undef.Set(ref zbg);
-            Undef.Set(ref zwe);
-            Undef.Set(ref laz);
-            Undef.Set(ref vaz);
+            Undef.Set(out pkg);
+            Undef.Set(out m_art);
+            Undef.Set(out zbg);
+            Undef.Set(out zwe);
+            Undef.Set(out laz);
+            Undef.Set(out vaz);
             // The nested part starts as null. It is created either on first access through the
             // property or when it is read from XML.
             fva = null;
-            Undef.Set(ref emp);
-            Undef.Set(ref laa);
-            Undef.Set(ref nue);
-            Undef.Set(ref noe);
-            Undef.Set(ref r_ist);
-            Undef.Set(ref r_ghz);
+            Undef.Set(out emp);
+            Undef.Set(out laa);
+            Undef.Set(out nue);
+            Undef.Set(out noe);
+            Undef.Set(out r_ist);
+            Undef.Set(out r_ghz);
         }
         /// <summary>
         /// Resets only the two relation fields and leaves the attributes untouched.
@@ -59,8 +59,8 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_ist);
-            Undef.Set(ref r_ghz);
+            Undef.Set(out r_ist);
+            Undef.Set(out r_ghz);
         }
         #endregion
         #region properties
@@ -83,7 +83,7 @@ namespace Ipa
             // Undefined is shown as empty in the grid. Clearing the value in the grid sets the
             // marker again and does not keep a default date.
             get { return Undef.Is(zbg) ? null : (DateTime?)zbg; }
-            set { if (value != null) zbg = (DateTime)value; else Undef.Set(ref zbg); }
+            set { if (value != null) zbg = (DateTime)value; else Undef.Set(out zbg); }
         }
         [Category("AX_Benutzer")]
         public string zahlungsweise
@@ -96,14 +96,14 @@ namespace Ipa
         public DateTime? letzteAbgabeZugriff
         {
             get { return Undef.Is(laz) ? null : (DateTime?)laz; }
-            set { if (value != null) laz = (DateTime)value; else Undef.Set(ref laz); }
+            set { if (value != null) laz = (DateTime)value; else Undef.Set(out laz); }
         }
         [Category("AX_Benutzer")]
         [Editor(typeof(DateTimeEditor), typeof(UITypeEditor))]
         public DateTime? vorletzteAbgabeZugriff
         {
             get { return Undef.Is(vaz) ? null : (DateTime?)vaz; }
-            set { if (value != null) vaz = (DateTime)value; else Undef.Set(ref vaz); }
+            set { if (value != null) vaz = (DateTime)value; else Undef.Set(out vaz); }
         }
         [Category("AX_Benutzer")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -132,14 +132,14 @@ namespace Ipa
         public bool? nBAUebernahmeErfolgreich
         {
             get { return Undef.Is(nue) ? null : (bool?)nue; }
-            set { if (value != null) nue = (bool)value; else Undef.Set(ref nue); }
+            set { if (value != null) nue = (bool)value; else Undef.Set(out nue); }
         }
         [Category("AX_Benutzer")]
         [Editor(typeof(DateTimeEditor), typeof(UITypeEditor))]
         public DateTime? nBAQuittierungErhalten
         {
             get { return Undef.Is(noe) ? null : (DateTime?)noe; }
-            set { if (value != null) noe = (DateTime)value; else Undef.Set(ref noe); }
+            set { if (value != null) noe = (DateTime)value; else Undef.Set(out noe); }
         }
         [Category("Relationen")]
         [Browsable(false)]

@@ -38,11 +38,11 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bez);
+            Undef.Set(out bez);
             // The authority is created lazily; null counts as undefined in IsUndef and FillXml.
             zst = null;
-            Undef.Set(ref crs);
-            Undef.Set(ref r_ba);
+            Undef.Set(out crs);
+            Undef.Set(out r_ba);
         }
 
         #region Eigenschaften

@@ -30,11 +30,11 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref sel);
-            Undef.Set(ref his);
-            Undef.Set(ref zpb);
-            Undef.Set(ref zpf);
-            Undef.Set(ref zfa);
+            Undef.Set(out sel);
+            Undef.Set(out his);
+            Undef.Set(out zpb);
+            Undef.Set(out zpf);
+            Undef.Set(out zfa);
         }
         #endregion
         #region properties
@@ -50,7 +50,7 @@ namespace Ipa
             get { return Undef.Is(his) ? null : (bool?)his; }
             // A null from the grid sets the undefined marker. Any other value is stored as a plain
             // bool.
-            set { if (value != null) his = (bool)value; else Undef.Set(ref his); }
+            set { if (value != null) his = (bool)value; else Undef.Set(out his); }
         }
         [Category("AX_BenutzergruppeMitZugriffskontrolle")]
         [Editor(typeof(SelectEditor), typeof(UITypeEditor))]

@@ -26,12 +26,12 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref sel);
+            Undef.Set(out sel);
             // Both nested parts start as null. Their property getters create empty instances when
             // needed.
             brz = null;
             ppr = null;
-            Undef.Set(ref qui);
+            Undef.Set(out qui);
         }
         #endregion
         #region properties
@@ -61,7 +61,7 @@ namespace Ipa
         public bool? quittierung
         {
             get { return Undef.Is(qui) ? null : (bool?)qui; }
-            set { if (value != null) qui = (bool)value; else Undef.Set(ref qui); }
+            set { if (value != null) qui = (bool)value; else Undef.Set(out qui); }
         }
         #endregion
         #region XML creation

@@ -31,9 +31,9 @@ namespace Ipa
 
 		public void Init()
 		{
-			CydaTo.Undef.Set(ref m_art);
-			CydaTo.Undef.Set(ref tag);
-			CydaTo.Undef.Set(ref m_int);
+			CydaTo.Undef.Set(out m_art);
+			CydaTo.Undef.Set(out tag);
+			CydaTo.Undef.Set(out m_int);
 		}
 
 		#region simple properties
@@ -50,7 +50,7 @@ namespace Ipa
 			// Maps the unset sentinel to null and back, so clearing the date in the grid restores
 			// the unset state.
 			get {return CydaTo.Undef.Is(tag) ? (DateTime?)null : (DateTime?)tag;}
-			set {if (value != null) tag = value.Value; else CydaTo.Undef.Set(ref tag);}
+			set {if (value != null) tag = value.Value; else CydaTo.Undef.Set(out tag);}
 		}
 
 		[Category("AX_BereichZeitlich")]

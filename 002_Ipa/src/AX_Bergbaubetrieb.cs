@@ -82,10 +82,10 @@ public class AX_Bergbaubetrieb: AX_TatsaechlicheNutzung
 		base.Init ();
 		// Every field starts at the Undef marker, so IsUndef and FillXml can tell "never set"
 		// apart from an empty value.
-		Undef.Set (ref nam);
-		Undef.Set (ref bez);
-		Undef.Set (ref agt);
-		Undef.Set (ref zus);
+		Undef.Set (out nam);
+		Undef.Set (out bez);
+		Undef.Set (out agt);
+		Undef.Set (out zus);
 	}
 	#endregion
 

@@ -27,7 +27,7 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref arf);
+			Undef.Set(out arf);
 		}
 
 		[Category("AX_BesondereFlurstuecksgrenze")]

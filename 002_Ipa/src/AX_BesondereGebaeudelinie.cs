@@ -26,7 +26,7 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref bes);
+			Undef.Set(out bes);
 		}
 
 		[Category("AX_BesondereGebaeudelinie")]

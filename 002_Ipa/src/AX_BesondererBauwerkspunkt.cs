@@ -76,11 +76,11 @@ public class AX_BesondererBauwerkspunkt: AA_Objekt
 	public override void Init ()
 	{
 		base.Init ();
-		Undef.Set (ref pkn);
+		Undef.Set (out pkn);
 		// Null means no office is given. The getter creates an empty instance when it is first
 		// read.
 		zst=null;
-		Undef.Set (ref soe);
+		Undef.Set (out soe);
 	}
 	#endregion
 	// Eigenschaften

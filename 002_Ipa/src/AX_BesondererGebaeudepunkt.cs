@@ -32,12 +32,12 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			CydaTo.Undef.Set(ref pkn);
-			CydaTo.Undef.Set(ref m_art);
+			CydaTo.Undef.Set(out pkn);
+			CydaTo.Undef.Set(out m_art);
 			// The office key is left null, not created empty, so an untouched point writes no
 			// zustaendigeStelle element.
 			zst = null;
-			CydaTo.Undef.Set(ref soe);
+			CydaTo.Undef.Set(out soe);
 		}
 
 		[Category("AX_BesondererGebaeudepunkt")]

@@ -45,7 +45,7 @@ public class AX_BesondererHoehenpunkt: AU_Punktobjekt
 		base.Init ();
 		// The only own attribute starts at the Undef marker. Whether the object is defined then
 		// rests on the base class.
-		Undef.Set (ref bbd);
+		Undef.Set (out bbd);
 	}
 	#endregion
 

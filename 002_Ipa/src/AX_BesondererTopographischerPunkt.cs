@@ -80,11 +80,11 @@ public class AX_BesondererTopographischerPunkt: AA_Objekt
 			public override void Init ()
 			{
 				base.Init ();
-				Undef.Set (ref pkn);
+				Undef.Set (out pkn);
 				// Null means no office is given; the grid getter creates an empty object on first
 				// access.
 				zst=null;
-				Undef.Set (ref soe);
+				Undef.Set (out soe);
 			}
 #endregion
 			// Eigenschaften

@@ -48,7 +48,7 @@ public class AX_Bewertung: AG_Flaechenobjekt
 	public override void Init ()
 	{
 		base.Init ();
-		Undef.Set (ref kla);
+		Undef.Set (out kla);
 		daq=null;
 	}
 	#endregion

@@ -75,13 +75,13 @@ public class AX_Bodenschaetzung: TA_MultiSurfaceComponent
 	public override void Init ()
 	{
 		base.Init ();
-		Undef.Set (ref kul);
-		Undef.Set (ref kn1);
-		Undef.Set (ref kn2);
-		Undef.Set (ref kn3);
-		Undef.Set (ref we1);
-		Undef.Set (ref we2);
-		Undef.Set (ref son);
+		Undef.Set (out kul);
+		Undef.Set (out kn1);
+		Undef.Set (out kn2);
+		Undef.Set (out kn3);
+		Undef.Set (out we1);
+		Undef.Set (out we2);
+		Undef.Set (out son);
 		// An out overload is used because the int marker is assigned, not checked.
 		Undef.Set (out jah);
 		daq=null;

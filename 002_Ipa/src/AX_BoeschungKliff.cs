@@ -71,10 +71,10 @@ public AX_BoeschungKliff(XElement xeParent)
 public override void Init()
 {
   base.Init();
-  Undef.Set (ref zus);
+  Undef.Set (out zus);
   // The double field is set to the Undef marker through the out overload.
   Undef.Set (out hho);
-  Undef.Set (ref nam);
+  Undef.Set (out nam);
   daq=null;
 }
 [Category("AX_BoeschungKliff")]

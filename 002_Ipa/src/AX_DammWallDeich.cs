@@ -77,10 +77,10 @@ public class AX_DammWallDeich: AG_Objekt
 			base.Init ();
 			// art and funktion are required by the header, yet they start at the Undef marker and
 			// are only written once set.
-			Undef.Set (ref m_art);
-			Undef.Set (ref fkt);
+			Undef.Set (out m_art);
+			Undef.Set (out fkt);
 			Undef.Set (out hho);
-			Undef.Set (ref nam);
+			Undef.Set (out nam);
 			daq=null;
 		}
 		#endregion

@@ -77,11 +77,11 @@ public class AX_Denkmalschutzrecht: AG_Objekt
 	public override void Init ()
 	{
 		base.Init ();
-		Undef.Set (ref adf);
+		Undef.Set (out adf);
 		// Null until read or touched in the grid. The getter creates an empty key object.
 		afs=null;
-		Undef.Set (ref nam);
-		Undef.Set (ref bez);
+		Undef.Set (out nam);
+		Undef.Set (out bez);
 		daq=null;
 	}
 	#endregion

@@ -22,7 +22,7 @@ namespace Ipa
 		
 		public override void Init() {
 		  base.Init();
-		  Undef.Set(ref nam) ;
+		  Undef.Set(out nam) ;
 		  daq = null ;
 		}
 

@@ -21,7 +21,7 @@ namespace Ipa
 		
 		public override void Init() {
 		  base.Init();
-		  Undef.Set(ref m_art) ;
+		  Undef.Set(out m_art) ;
 		  Undef.Set(out kma) ;
 		}
 

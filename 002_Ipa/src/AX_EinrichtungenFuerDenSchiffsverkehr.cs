@@ -22,9 +22,9 @@ namespace Ipa
 		
 		public override void Init() {
 		  base.Init();
-		  Undef.Set(ref m_art) ;
+		  Undef.Set(out m_art) ;
 		  Undef.Set(out kma) ;
-		  Undef.Set(ref nam) ;
+		  Undef.Set(out nam) ;
 		}
 
 		

@@ -33,10 +33,10 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref fkt);
-			Undef.Set(ref beb);
-			Undef.Set(ref nam);
-			Undef.Set(ref zus);
+			Undef.Set(out fkt);
+			Undef.Set(out beb);
+			Undef.Set(out nam);
+			Undef.Set(out zus);
 		}
 
 		[Category("AX_FlaecheBesondererFunktionalerPraegung")]

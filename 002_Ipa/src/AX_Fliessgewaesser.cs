@@ -30,10 +30,10 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref fkt);
+			Undef.Set(out fkt);
 			// The name is left null, so it is written only after it has been created and filled.
 			nam = null;
-			Undef.Set(ref zus);
+			Undef.Set(out zus);
 		}
 
 		[Category("AX_Fliessgewaesser")]

@@ -21,12 +21,12 @@ namespace Ipa
 		
 		public override void Init() {
 		  base.Init();
-		  Undef.Set(ref fkt) ;
-		  Undef.Set(ref m_art) ;
+		  Undef.Set(out fkt) ;
+		  Undef.Set(out m_art) ;
 		  nam = null ;
-		  Undef.Set(ref bez) ;
-		  Undef.Set(ref ntz) ;
-		  Undef.Set(ref zus) ;
+		  Undef.Set(out bez) ;
+		  Undef.Set(out ntz) ;
+		  Undef.Set(out zus) ;
 		}
 
 		

@@ -21,9 +21,9 @@ namespace Ipa
 		
 		public override void Init() {
 		  base.Init();
-		  Undef.Set(ref m_art) ;
-		  Undef.Set(ref ofm) ;
-		  Undef.Set(ref nam) ;
+		  Undef.Set(out m_art) ;
+		  Undef.Set(out ofm) ;
+		  Undef.Set(out nam) ;
 		}
 
 		

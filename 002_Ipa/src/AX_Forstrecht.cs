@@ -22,10 +22,10 @@ namespace Ipa
 		
 		public override void Init() {
 		  base.Init();
-		  Undef.Set(ref adf) ;
-		  Undef.Set(ref bfu) ;
+		  Undef.Set(out adf) ;
+		  Undef.Set(out bfu) ;
 		  afs = null ;
-		  Undef.Set(ref bez) ;
+		  Undef.Set(out bez) ;
 		  daq = null ;
 		}
 

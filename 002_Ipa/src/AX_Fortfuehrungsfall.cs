@@ -22,14 +22,14 @@ namespace Ipa
 		public override void Init() {
 		  base.Init();
 		  Undef.Set(out ffn) ;
-		  Undef.Set(ref lfd) ;
-		  Undef.Set(ref uiv) ;
+		  Undef.Set(out lfd) ;
+		  Undef.Set(out uiv) ;
 		  Undef.Set(out zdf) ;
-		  Undef.Set(ref afp) ;
-		  Undef.Set(ref anm) ;
-		  Undef.Set(ref bem) ;
-		  Undef.Set(ref zaa) ;
-		  Undef.Set(ref zan) ;
+		  Undef.Set(out afp) ;
+		  Undef.Set(out anm) ;
+		  Undef.Set(out bem) ;
+		  Undef.Set(out zaa) ;
+		  Undef.Set(out zan) ;
 		  vwa = null ;
 		}
 

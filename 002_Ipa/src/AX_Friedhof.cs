@@ -30,9 +30,9 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref fkt);
-			Undef.Set(ref nam);
-			Undef.Set(ref zus);
+			Undef.Set(out fkt);
+			Undef.Set(out nam);
+			Undef.Set(out zus);
 		}
 
 		[Category("AX_Friedhof")]

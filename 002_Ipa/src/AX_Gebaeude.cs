@@ -59,33 +59,33 @@ namespace Ipa
       // Fields are reset to undefined rather than to default values, because 0, false or an empty
       // string would count as real data in IsUndef and FillXml.
       base.Init();
-      Undef.Set( ref gfk );
-      Undef.Set( ref wgf );
-      Undef.Set( ref nam );
+      Undef.Set( out gfk );
+      Undef.Set( out wgf );
+      Undef.Set( out nam );
       // A null sub-object counts the same as an undefined one; the property getters create it
       // lazily when it is first asked for.
       ntz = null;
-      Undef.Set( ref baw );
+      Undef.Set( out baw );
       Undef.Set( out aog );
       Undef.Set( out aug );
-      Undef.Set( ref hoh );
+      Undef.Set( out hoh );
       Undef.Set( out hho ); 
-      Undef.Set( ref daf );
-      Undef.Set( ref zus );
+      Undef.Set( out daf );
+      Undef.Set( out zus );
       Undef.Set( out gfl );
       Undef.Set( out grf );
-      Undef.Set( ref ura );
+      Undef.Set( out ura );
       Undef.Set( out bja );
-      Undef.Set( ref ofl );
-      Undef.Set( ref daa );
-      Undef.Set( ref dga );
-      Undef.Set( ref gkn );
+      Undef.Set( out ofl );
+      Undef.Set( out daa );
+      Undef.Set( out dga );
+      Undef.Set( out gkn );
       qag = null;
-      Undef.Set( ref r_za );
-      Undef.Set( ref r_hat );
-      Undef.Set( ref r_geh );
-      Undef.Set( ref r_ghz );
-      Undef.Set( ref r_hzm );
+      Undef.Set( out r_za );
+      Undef.Set( out r_hat );
+      Undef.Set( out r_geh );
+      Undef.Set( out r_ghz );
+      Undef.Set( out r_hzm );
     }
 
     /// <summary>
@@ -95,11 +95,11 @@ namespace Ipa
     public override void InitRel()
     {
       base.InitRel();
-      Undef.Set( ref r_za );
-      Undef.Set( ref r_hat );
-      Undef.Set( ref r_geh );
-      Undef.Set( ref r_ghz );
-      Undef.Set( ref r_hzm );
+      Undef.Set( out r_za );
+      Undef.Set( out r_hat );
+      Undef.Set( out r_geh );
+      Undef.Set( out r_ghz );
+      Undef.Set( out r_hzm );
     }
 
     [System.ComponentModel.Category( "AX_Gebaeude" )]
@@ -249,7 +249,7 @@ namespace Ipa
       {
         if( value == null )
         {
-          Undef.Set( ref hoh );
+          Undef.Set( out hoh );
         }
         else
         {

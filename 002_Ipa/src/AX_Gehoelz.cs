@@ -30,9 +30,9 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref veg);
-			Undef.Set(ref nam);
-			Undef.Set(ref fkt);
+			Undef.Set(out veg);
+			Undef.Set(out nam);
+			Undef.Set(out fkt);
 		}
 
 		[Category("AX_Gehoelz")]

@@ -49,20 +49,20 @@ namespace Ipa
 		public override void Init()
 		{
 			base.Init();
-			Undef.Set(ref dsn);
-			Undef.Set(ref qua);
-			Undef.Set(ref lan);
-			Undef.Set(ref rbz);
-			Undef.Set(ref krs);
-			Undef.Set(ref gmd);
-			Undef.Set(ref ott);
-			Undef.Set(ref sss);
-			Undef.Set(ref hnr);
-			Undef.Set(ref adz);
+			Undef.Set(out dsn);
+			Undef.Set(out qua);
+			Undef.Set(out lan);
+			Undef.Set(out rbz);
+			Undef.Set(out krs);
+			Undef.Set(out gmd);
+			Undef.Set(out ott);
+			Undef.Set(out sss);
+			Undef.Set(out hnr);
+			Undef.Set(out adz);
 			// The postal address is left null, so an untouched object writes no postalischeAdresse
 			// element.
 			poa = null;
-			Undef.Set(ref r_haa);
+			Undef.Set(out r_haa);
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace Ipa
 		public override void InitRel()
 		{
 			base.InitRel();
-			Undef.Set(ref r_haa);
+			Undef.Set(out r_haa);
 		}
 
 		[Category("AX_GeoreferenzierteGebaeudeadresse")]

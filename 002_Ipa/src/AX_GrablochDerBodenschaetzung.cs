@@ -80,12 +80,12 @@ namespace Ipa
       base.Init();
       // Init is virtual and runs from the constructors, so a subclass override also runs before
       // any XML is read.
-      Undef.Set(ref bed); // Aufzählung
+      Undef.Set(out bed); // Aufzählung
       gmn = null; // Schlüssel
       gkn = null; // Struktur
-      Undef.Set(ref we1); // Zeichenkette
+      Undef.Set(out we1); // Zeichenkette
       daq = null; // DQMitDatenerhebung
-      Undef.Set(ref r_ghz); // Relation
+      Undef.Set(out r_ghz); // Relation
     }
 
 
@@ -96,7 +96,7 @@ namespace Ipa
     {
       base.InitRel();
       // Only the relation is reset here, so the plain attributes survive a relation reload.
-      Undef.Set(ref r_ghz); // Relation
+      Undef.Set(out r_ghz); // Relation
     }
 
 

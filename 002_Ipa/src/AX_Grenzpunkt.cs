@@ -61,25 +61,25 @@ namespace Ipa
 		{
 			base.Init();
 
-			Undef.Set(ref pkn);
+			Undef.Set(out pkn);
 
 			zst = null;
 
-			Undef.Set(ref abm);
-			Undef.Set(ref bza);
+			Undef.Set(out abm);
+			Undef.Set(out bza);
 			Undef.Set(out rho);
-			Undef.Set(ref zwm);
-			Undef.Set(ref bpn);
+			Undef.Set(out zwm);
+			Undef.Set(out bpn);
 
 			aam = null;
 
-			Undef.Set(ref fgp);
-			Undef.Set(ref soe);
-			Undef.Set(ref gaa);
-			Undef.Set(ref hoz);
-			Undef.Set(ref zde);
+			Undef.Set(out fgp);
+			Undef.Set(out soe);
+			Undef.Set(out gaa);
+			Undef.Set(out hoz);
+			Undef.Set(out zde);
 
-			Undef.Set(ref r_za);
+			Undef.Set(out r_za);
 		}
 
 		/// <summary>
@@ -89,7 +89,7 @@ namespace Ipa
 		{
 			base.InitRel();
 
-			Undef.Set(ref r_za);
+			Undef.Set(out r_za);
 		}
 
 		[Category("AX_Grenzpunkt")]
@@ -196,7 +196,7 @@ namespace Ipa
 				if (value != null)
 					zwm = (bool)value;
 				else
-					Undef.Set(ref zwm);
+					Undef.Set(out zwm);
 			}
 		}
 
@@ -248,7 +248,7 @@ namespace Ipa
 				if (value != null)
 					fgp = (bool)value;
 				else
-					Undef.Set(ref fgp);
+					Undef.Set(out fgp);
 			}
 		}
 

@@ -108,7 +108,7 @@ namespace Ipa
       get { if (Undef.Is(zde)) return null; return zde; }
       // Setting null stores the undefined marker for the date; only that marker reads back as
       // null.
-      set { if (value == null) Undef.Set(ref zde); else zde = (DateTime)value; }
+      set { if (value == null) Undef.Set(out zde); else zde = (DateTime)value; }
     }
     DateTime zde;
 
@@ -137,19 +137,19 @@ namespace Ipa
       base.Init();
       gmk = null; // Schlüssel
       fsn = null; // Struktur
-      Undef.Set(ref fsk); // Zeichenkette
+      Undef.Set(out fsk); // Zeichenkette
       // The area is kept as a plain double with an undefined marker instead of a nullable, so
       // IsUndef and FillXml test it through Undef.Is.
       Undef.Set(out afl); // Doppelkommazahl [0,)
-      Undef.Set(ref vfk); // Zeichenkette
-      Undef.Set(ref nfk); // Zeichenkette
+      Undef.Set(out vfk); // Zeichenkette
+      Undef.Set(out nfk); // Zeichenkette
       bug = null; // AX_Buchung_HistorischesFlurstueck
       Undef.Set(out fln); // Ganzzahl [0,)
-      Undef.Set(ref fsf); // Zeichenkette
+      Undef.Set(out fsf); // Zeichenkette
       obk = null; // Punkt
-      Undef.Set(ref zde); // Zeitpunkt
-      Undef.Set(ref lnf); // Zeichenkette
-      Undef.Set(ref ffa); // Zeichenkette
+      Undef.Set(out zde); // Zeitpunkt
+      Undef.Set(out lnf); // Zeichenkette
+      Undef.Set(out ffa); // Zeichenkette
     }
 
 

@@ -36,13 +36,13 @@ namespace Ipa
 		{
 			base.Init();
 
-			Undef.Set(ref vfk);
-			Undef.Set(ref nfk);
+			Undef.Set(out vfk);
+			Undef.Set(out nfk);
 
-			Undef.Set(ref r_za);
-			Undef.Set(ref r_wa);
-			Undef.Set(ref r_igb);
-			Undef.Set(ref r_gaz);
+			Undef.Set(out r_za);
+			Undef.Set(out r_wa);
+			Undef.Set(out r_igb);
+			Undef.Set(out r_gaz);
 		}
 
 		/// <summary>
@@ -52,10 +52,10 @@ namespace Ipa
 		{
 			base.InitRel();
 
-			Undef.Set(ref r_za);
-			Undef.Set(ref r_wa);
-			Undef.Set(ref r_igb);
-			Undef.Set(ref r_gaz);
+			Undef.Set(out r_za);
+			Undef.Set(out r_wa);
+			Undef.Set(out r_igb);
+			Undef.Set(out r_gaz);
 		}
 
 		[Category("AX_HistorischesFlurstueckOhneRaumbezug")]

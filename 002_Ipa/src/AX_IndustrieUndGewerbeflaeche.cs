@@ -78,12 +78,12 @@ namespace Ipa
     {
       // All six fields start undefined; base.Init runs first so the inherited state is reset too.
       base.Init();
-      Undef.Set(ref fkt); // Aufzählung
-      Undef.Set(ref nam); // Zeichenkette
-      Undef.Set(ref fgt); // Aufzählung
-      Undef.Set(ref lgt); // Aufzählung
-      Undef.Set(ref peg); // Aufzählung
-      Undef.Set(ref zus); // Aufzählung
+      Undef.Set(out fkt); // Aufzählung
+      Undef.Set(out nam); // Zeichenkette
+      Undef.Set(out fgt); // Aufzählung
+      Undef.Set(out lgt); // Aufzählung
+      Undef.Set(out peg); // Aufzählung
+      Undef.Set(out zus); // Aufzählung
     }
 
 

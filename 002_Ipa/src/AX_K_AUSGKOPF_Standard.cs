@@ -33,10 +33,10 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref dag);
-            Undef.Set(ref fkv);
+            Undef.Set(out dag);
+            Undef.Set(out fkv);
             afv = null;
-            Undef.Set(ref ada);
+            Undef.Set(out ada);
             ewp = null;
             ell = null;
         }

@@ -59,8 +59,8 @@ namespace Ipa
       // Nested objects are set to null instead of being emptied, so a fresh object is built on the
       // next read or parse.
       base.Init();
-      Undef.Set(ref adf); // Aufzählung
-      Undef.Set(ref bez); // Zeichenkette
+      Undef.Set(out adf); // Aufzählung
+      Undef.Set(out bez); // Zeichenkette
       afs = null; // Schlüssel
       daq = null; // DQMitDatenerhebung
     }

@@ -58,9 +58,9 @@ namespace Ipa
     {
       // Resets the base state first, then sets this type's fields to undefined or null.
       base.Init();
-      Undef.Set(ref adf); // Aufzählung
+      Undef.Set(out adf); // Aufzählung
       afs = null; // Schlüssel
-      Undef.Set(ref bez); // Zeichenkette
+      Undef.Set(out bez); // Zeichenkette
       daq = null; // DQMitDatenerhebung
     }
 

@@ -28,10 +28,10 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref des);
+            Undef.Set(out des);
             // The date is kept as a plain DateTime with an undefined marker value, not as null.
-            Undef.Set(ref dat);
-            Undef.Set(ref pro);
+            Undef.Set(out dat);
+            Undef.Set(out pro);
         }
 
         [Category("AX_LI_ProcessStep_MitDatenerhebung")]
@@ -47,7 +47,7 @@ namespace Ipa
         {
             // The grid sees null for the marker value, and assigning null restores the marker.
             get { if (Undef.Is(dat)) { return null; } return dat; }
-            set { if (value.HasValue) { dat = value.Value; } else { Undef.Set(ref dat); } }
+            set { if (value.HasValue) { dat = value.Value; } else { Undef.Set(out dat); } }
         }
 
         [Category("AX_LI_ProcessStep_MitDatenerhebung")]

@@ -28,10 +28,10 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref des);
+            Undef.Set(out des);
             // An undefined marker value stands for a missing date.
-            Undef.Set(ref dat);
-            Undef.Set(ref pro);
+            Undef.Set(out dat);
+            Undef.Set(out pro);
         }
 
         [Category("AX_LI_ProcessStep_OhneDatenerhebung")]
@@ -47,7 +47,7 @@ namespace Ipa
         {
             // The marker value maps to null, and assigning null sets the marker again.
             get { if (Undef.Is(dat)) { return null; } return dat; }
-            set { if (value.HasValue) { dat = value.Value; } else { Undef.Set(ref dat); } }
+            set { if (value.HasValue) { dat = value.Value; } else { Undef.Set(out dat); } }
         }
 
         [Category("AX_LI_ProcessStep_OhneDatenerhebung")]

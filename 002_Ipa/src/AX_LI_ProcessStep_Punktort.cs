@@ -27,8 +27,8 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref des);
-            Undef.Set(ref dat);
+            Undef.Set(out des);
+            Undef.Set(out dat);
         }
 
         [Category("AX_LI_ProcessStep_Punktort")]
@@ -44,7 +44,7 @@ namespace Ipa
         {
             // Null in the grid stands for the undefined marker date and the other way round.
             get { if (Undef.Is(dat)) { return null; } return dat; }
-            set { if (value.HasValue) { dat = value.Value; } else { Undef.Set(ref dat); } }
+            set { if (value.HasValue) { dat = value.Value; } else { Undef.Set(out dat); } }
         }
 
         public bool IsUndef()

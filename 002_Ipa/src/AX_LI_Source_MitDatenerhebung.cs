@@ -25,7 +25,7 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref des);
+            Undef.Set(out des);
         }
 
         [Category("AX_LI_Source_MitDatenerhebung")]

@@ -27,7 +27,7 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref unv);
+            Undef.Set(out unv);
             sch = null;
         }
 

@@ -33,7 +33,7 @@ namespace Ipa
 			base.Init();
 
 			sll = null;
-			Undef.Set(ref ken);
+			Undef.Set(out ken);
 		}
 
 		[Category("AX_LagebezeichnungKatalogeintrag")]

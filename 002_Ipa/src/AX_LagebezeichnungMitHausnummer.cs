@@ -40,14 +40,14 @@ namespace Ipa
 		{
 			base.Init();
 
-			Undef.Set(ref hnr);
-			Undef.Set(ref ort);
+			Undef.Set(out hnr);
+			Undef.Set(out ort);
 
-			Undef.Set(ref r_bza);
-			Undef.Set(ref r_wz);
-			Undef.Set(ref r_ghz);
-			Undef.Set(ref r_hat);
-			Undef.Set(ref r_baa);
+			Undef.Set(out r_bza);
+			Undef.Set(out r_wz);
+			Undef.Set(out r_ghz);
+			Undef.Set(out r_hat);
+			Undef.Set(out r_baa);
 		}
 
 		/// <summary>
@@ -57,11 +57,11 @@ namespace Ipa
 		{
 			base.InitRel();
 
-			Undef.Set(ref r_bza);
-			Undef.Set(ref r_wz);
-			Undef.Set(ref r_ghz);
-			Undef.Set(ref r_hat);
-			Undef.Set(ref r_baa);
+			Undef.Set(out r_bza);
+			Undef.Set(out r_wz);
+			Undef.Set(out r_ghz);
+			Undef.Set(out r_hat);
+			Undef.Set(out r_baa);
 		}
 
 		[Category("AX_LagebezeichnungMitHausnummer")]

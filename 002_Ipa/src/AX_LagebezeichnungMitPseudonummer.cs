@@ -34,11 +34,11 @@ namespace Ipa
 		{
 			base.Init();
 
-			Undef.Set(ref pnr);
-			Undef.Set(ref lnr);
-			Undef.Set(ref ort);
+			Undef.Set(out pnr);
+			Undef.Set(out lnr);
+			Undef.Set(out ort);
 
-			Undef.Set(ref r_ghz);
+			Undef.Set(out r_ghz);
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace Ipa
 		{
 			base.InitRel();
 
-			Undef.Set(ref r_ghz);
+			Undef.Set(out r_ghz);
 		}
 
 		[Category("AX_LagebezeichnungMitPseudonummer")]

@@ -60,10 +60,10 @@ namespace Ipa
     {
       // Both relation strings are reset together with the plain attributes.
       base.Init();
-      Undef.Set(ref zlb); // Zeichenkette
-      Undef.Set(ref ort); // Zeichenkette
-      Undef.Set(ref r_ghz); // Relation
-      Undef.Set(ref r_bs); // Relation
+      Undef.Set(out zlb); // Zeichenkette
+      Undef.Set(out ort); // Zeichenkette
+      Undef.Set(out r_ghz); // Relation
+      Undef.Set(out r_bs); // Relation
     }
 
 
@@ -74,8 +74,8 @@ namespace Ipa
     {
       // Clears only the two relations, leaving the location text unchanged.
       base.InitRel();
-      Undef.Set(ref r_ghz); // Relation
-      Undef.Set(ref r_bs); // Relation
+      Undef.Set(out r_ghz); // Relation
+      Undef.Set(out r_bs); // Relation
     }
 
 

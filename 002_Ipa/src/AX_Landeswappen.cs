@@ -27,7 +27,7 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref m_uri);
+            Undef.Set(out m_uri);
         }
 
         [Category("AX_Landeswappen")]

@@ -29,8 +29,8 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref veg);
-            Undef.Set(ref nam);
+            Undef.Set(out veg);
+            Undef.Set(out nam);
         }
 
         /// <summary>

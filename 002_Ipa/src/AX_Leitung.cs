@@ -23,7 +23,7 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bwf);
+            Undef.Set(out bwf);
             // The integer field has no null, so Undef marks it with a sentinel; the nullable
             // property below maps that sentinel to null and back.
             Undef.Set(out spg);

@@ -33,14 +33,14 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref mdb);
-            Undef.Set(ref mkn);
-            Undef.Set(ref kul);
-            Undef.Set(ref kn1);
-            Undef.Set(ref kn2);
-            Undef.Set(ref we1);
-            Undef.Set(ref we2);
-            Undef.Set(ref son);
+            Undef.Set(out mdb);
+            Undef.Set(out mkn);
+            Undef.Set(out kul);
+            Undef.Set(out kn1);
+            Undef.Set(out kn2);
+            Undef.Set(out we1);
+            Undef.Set(out we2);
+            Undef.Set(out son);
             // daq is set to null instead of an empty object, so a fresh instance writes no
             // qualitaetsangaben element.
             daq = null;

@@ -45,17 +45,17 @@ namespace Ipa
   public override void Init()
   {
     base.Init();
-    Undef.Set(ref lnr);
-    Undef.Set(ref nmr);
+    Undef.Set(out lnr);
+    Undef.Set(out nmr);
     ant = null;
-    Undef.Set(ref arg);
-    Undef.Set(ref brg);
-    Undef.Set(ref art);
+    Undef.Set(out arg);
+    Undef.Set(out brg);
+    Undef.Set(out art);
     Undef.Set(out snr);
-    Undef.Set(ref r_ibv); // relations
-    Undef.Set(ref r_ben);
-    Undef.Set(ref r_bar);
-    Undef.Set(ref r_hvg);
+    Undef.Set(out r_ibv); // relations
+    Undef.Set(out r_ben);
+    Undef.Set(out r_bar);
+    Undef.Set(out r_hvg);
   }
 
   /// <summary>
@@ -64,10 +64,10 @@ namespace Ipa
   public override void InitRel()
   {
     base.InitRel();
-    Undef.Set(ref r_ibv); // relations
-    Undef.Set(ref r_ben);
-    Undef.Set(ref r_bar);
-    Undef.Set(ref r_hvg);
+    Undef.Set(out r_ibv); // relations
+    Undef.Set(out r_ben);
+    Undef.Set(out r_bar);
+    Undef.Set(out r_hvg);
   }
 
   [Category("AX_Namensnummer")]

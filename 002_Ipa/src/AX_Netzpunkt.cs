@@ -39,13 +39,13 @@ namespace Ipa
 		{
 			// Base state is reset first so the base IsUndef check also starts from undef.
 			base.Init();
-			Undef.Set(ref pkn);
+			Undef.Set(out pkn);
 			// Null counts as undef in IsUndef and FillXml, so no child object is needed here.
 			zst = null;
-			Undef.Set(ref soe);
-			Undef.Set(ref hoz);
+			Undef.Set(out soe);
+			Undef.Set(out hoz);
 			Undef.Set(out rho);
-			Undef.Set(ref vma);
+			Undef.Set(out vma);
 		}
 		/// <summary>Punktkennung (Bildetabelle: AX_Netzpunkt).<br/>Eigenschaft der Konstruktionsart
 		/// <a href="AX_Netzpunkt_Konstruktionsart.htm">AX_Netzpunkt</i></a>.</summary>

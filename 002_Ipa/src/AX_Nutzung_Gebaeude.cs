@@ -29,7 +29,7 @@ namespace Ipa
             // An integer has no null, so a marker value stands for unset; the grid shows it as
             // null.
             Undef.Set(out ant);
-            Undef.Set(ref ntz);
+            Undef.Set(out ntz);
         }
 
         [Category("AX_Nutzung_Gebaeude")]

@@ -54,26 +54,26 @@ public class AX_Person : AA_Objekt
   public override void Init()
   {
     base.Init();
-    Undef.Set(ref nof);
-    Undef.Set(ref anr);
-    Undef.Set(ref vna);
-    Undef.Set(ref nba);
-    Undef.Set(ref akd);
-    Undef.Set(ref gna);
-    Undef.Set(ref geb);
-    Undef.Set(ref wos);
-    Undef.Set(ref ber);
-    Undef.Set(ref sos);
-    Undef.Set(ref hlg);
+    Undef.Set(out nof);
+    Undef.Set(out anr);
+    Undef.Set(out vna);
+    Undef.Set(out nba);
+    Undef.Set(out akd);
+    Undef.Set(out gna);
+    Undef.Set(out geb);
+    Undef.Set(out wos);
+    Undef.Set(out ber);
+    Undef.Set(out sos);
+    Undef.Set(out hlg);
     qag = null;
-    Undef.Set(ref r_hat); //reverse relations
-    Undef.Set(ref r_ghz);
-    Undef.Set(ref r_wvv);
-    Undef.Set(ref r_za);
-    Undef.Set(ref r_ben);
-    Undef.Set(ref r_uea);
-    Undef.Set(ref r_wa);
-    Undef.Set(ref r_bsi);
+    Undef.Set(out r_hat); //reverse relations
+    Undef.Set(out r_ghz);
+    Undef.Set(out r_wvv);
+    Undef.Set(out r_za);
+    Undef.Set(out r_ben);
+    Undef.Set(out r_uea);
+    Undef.Set(out r_wa);
+    Undef.Set(out r_bsi);
   }
 
   /// <summary>
@@ -82,14 +82,14 @@ public class AX_Person : AA_Objekt
   public override void InitRel()
   {
     base.InitRel();
-    Undef.Set(ref r_hat); //reverse relations
-    Undef.Set(ref r_ghz);
-    Undef.Set(ref r_wvv);
-    Undef.Set(ref r_za);
-    Undef.Set(ref r_ben);
-    Undef.Set(ref r_uea);
-    Undef.Set(ref r_wa);
-    Undef.Set(ref r_bsi);
+    Undef.Set(out r_hat); //reverse relations
+    Undef.Set(out r_ghz);
+    Undef.Set(out r_wvv);
+    Undef.Set(out r_za);
+    Undef.Set(out r_ben);
+    Undef.Set(out r_uea);
+    Undef.Set(out r_wa);
+    Undef.Set(out r_bsi);
   }
 
   [Category("AX_Person")]
@@ -136,7 +136,7 @@ public class AX_Person : AA_Objekt
     // An undefined date is shown as null in the grid. Setting null stores the undefined marker
     // again.
     get { if (Undef.Is(geb)) return null; return geb; }
-    set { if (value.HasValue) geb = value.Value; else Undef.Set(ref geb); }
+    set { if (value.HasValue) geb = value.Value; else Undef.Set(out geb); }
   }
   [Category("AX_Person")]
   public string wohnortOderSitz // place of residence or location

@@ -21,14 +21,14 @@ public class  AX_Personengruppe : AA_Objekt
     {
     base.Init();
     // Both fields start undefined, so FillXml writes nothing for them until they are set.
-    Undef.Set(ref pgr);
-    Undef.Set(ref r_ba);
+    Undef.Set(out pgr);
+    Undef.Set(out r_ba);
     }
   public override void InitRel()
     {
     base.InitRel();
     // Only the relation is reset here; the group name is kept.
-    Undef.Set(ref r_ba);
+    Undef.Set(out r_ba);
     }
 
   [System.ComponentModel.Category("AX_Personengruppe")]

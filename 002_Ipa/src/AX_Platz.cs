@@ -21,10 +21,10 @@ public class  AX_Platz : AX_TatsaechlicheNutzung
   public override void Init()
     {
     base.Init();
-    Undef.Set(ref fkt);
+    Undef.Set(out fkt);
     // nam stays null until read or first touched, so an unused name never allocates or serializes.
     nam = null;
-    Undef.Set(ref znm);
+    Undef.Set(out znm);
     }
 
   [Category("AX_Platz"), Editor(typeof(SelectEditor), typeof(UITypeEditor))] public string funktion { get { return fkt; } set { fkt = value; } }

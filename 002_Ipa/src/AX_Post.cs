@@ -28,10 +28,10 @@ namespace Ipa
 
 		public void Init()
 		{
-			CydaTo.Undef.Set(ref plz);
-			CydaTo.Undef.Set(ref onm);
-			CydaTo.Undef.Set(ref zon);
-			CydaTo.Undef.Set(ref stn);
+			CydaTo.Undef.Set(out plz);
+			CydaTo.Undef.Set(out onm);
+			CydaTo.Undef.Set(out zon);
+			CydaTo.Undef.Set(out stn);
 		}
 
 		[Category("AX_Post")]

@@ -19,8 +19,8 @@ public class  AX_PunktkennungUntergegangen : AA_Objekt
   public override void Init()
     {
     base.Init();
-    Undef.Set(ref pkn);
-    Undef.Set(ref m_art);
+    Undef.Set(out pkn);
+    Undef.Set(out m_art);
     }
 
   /// <summary>

@@ -22,10 +22,10 @@ public class  AX_PunktkennungVergleichend : AA_Objekt
     {
     base.Init();
     // All four fields start undefined so that FillXml omits each one until it is set.
-    Undef.Set(ref vpk);
-    Undef.Set(ref epk);
-    Undef.Set(ref m_art);
-    Undef.Set(ref anr);
+    Undef.Set(out vpk);
+    Undef.Set(out epk);
+    Undef.Set(out m_art);
+    Undef.Set(out anr);
     }
 
   [System.ComponentModel.Category("AX_PunktkennungVergleichend")] public string vorlaeufigePunktkennung { get { return vpk; } set { vpk = value; } }

@@ -33,10 +33,10 @@ namespace Ipa
 		{
 			base.Init();
 			// Each field is reset to its sentinel so IsUndef holds right after construction.
-			Undef.Set(ref kds);
-			Undef.Set(ref kst);
-			Undef.Set(ref pru);
-			Undef.Set(ref hin);
+			Undef.Set(out kds);
+			Undef.Set(out kst);
+			Undef.Set(out pru);
+			Undef.Set(out hin);
 			q2d = null;
 		}
 		/// <summary>kartendarstellung.<br/>Eigenschaft der Konstruktionsart
@@ -49,7 +49,7 @@ namespace Ipa
 				// Null from the grid restores the sentinel, which the getter then reports as null
 				// again.
 				if (value != null) kds = value.Value;
-				else Undef.Set(ref kds);
+				else Undef.Set(out kds);
 			}
 			get
 			{
@@ -75,7 +75,7 @@ namespace Ipa
 			set
 			{
 				if (value != null) pru = value.Value;
-				else Undef.Set(ref pru);
+				else Undef.Set(out pru);
 			}
 			get
 			{

@@ -26,8 +26,8 @@ namespace Ipa
 
 		public void Init()
 		{
-			CydaTo.Undef.Set(ref lan);
-			CydaTo.Undef.Set(ref rbz);
+			CydaTo.Undef.Set(out lan);
+			CydaTo.Undef.Set(out rbz);
 		}
 
 		[Category("AX_Regierungsbezirk_Schluessel")]

@@ -29,15 +29,15 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref m_art);
-            Undef.Set(ref onr);
+            Undef.Set(out m_art);
+            Undef.Set(out onr);
             vst = null;
             // The DateTime field, like the integer case, is marked by Undef, and the nullable
             // property maps that mark to null.
-            Undef.Set(ref adr);
-            Undef.Set(ref anr);
-            Undef.Set(ref aun);
-            Undef.Set(ref nbz);
+            Undef.Set(out adr);
+            Undef.Set(out anr);
+            Undef.Set(out aun);
+            Undef.Set(out nbz);
             gbk = null;
         }
 
@@ -87,7 +87,7 @@ namespace Ipa
             get { return Undef.Is(adr) ? (System.DateTime?)null : adr; }
             // Clearing the date in the grid restores the undefined mark, so ablaufDerReservierung
             // is dropped from the output.
-            set { if (value != null) adr = (System.DateTime)value; else Undef.Set(ref adr); }
+            set { if (value != null) adr = (System.DateTime)value; else Undef.Set(out adr); }
         }
 
         /// <summary>

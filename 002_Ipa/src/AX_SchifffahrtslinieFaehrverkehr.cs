@@ -23,8 +23,8 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref m_art);
-            Undef.Set(ref nam);
+            Undef.Set(out m_art);
+            Undef.Set(out nam);
         }
 
         /// <summary>

@@ -28,10 +28,10 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref fkt);
+            Undef.Set(out fkt);
             // nam starts as null, so an instance without a name writes no name element.
             nam = null;
-            Undef.Set(ref zus);
+            Undef.Set(out zus);
         }
 
         /// <summary>

@@ -26,11 +26,11 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref adf);
+            Undef.Set(out adf);
             // The nested key and the quality block start as null and are created only on demand.
             afs = null;
-            Undef.Set(ref nam);
-            Undef.Set(ref sgn);
+            Undef.Set(out nam);
+            Undef.Set(out sgn);
             daq = null;
         }
 

@@ -27,12 +27,12 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref adf);
+            Undef.Set(out adf);
             // Both nested objects start as null, so a new instance writes neither element.
             afs = null;
-            Undef.Set(ref fkt);
-            Undef.Set(ref nam);
-            Undef.Set(ref sgn);
+            Undef.Set(out fkt);
+            Undef.Set(out nam);
+            Undef.Set(out sgn);
             daq = null;
         }
 

@@ -28,7 +28,7 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref zon);
+            Undef.Set(out zon);
         }
 
         [Category("AX_Schutzzone")]

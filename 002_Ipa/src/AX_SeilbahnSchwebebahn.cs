@@ -28,8 +28,8 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bkt);
-            Undef.Set(ref nam);
+            Undef.Set(out bkt);
+            Undef.Set(out nam);
        }
 
         [Category("AX_SeilbahnSchwebebahn")]

@@ -27,10 +27,10 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref r_ghz);
+            Undef.Set(out r_ghz);
             // Relations are also cleared here, so a fresh object has no links until FromXml fills
             // them.
-            Undef.Set(ref r_bza);
+            Undef.Set(out r_bza);
         }
 
         /// <summary>
@@ -39,8 +39,8 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_ghz);
-            Undef.Set(ref r_bza);
+            Undef.Set(out r_ghz);
+            Undef.Set(out r_bza);
         }
 
         [Category("Relationen")]

@@ -26,7 +26,7 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref nam);
+            Undef.Set(out nam);
             // Quality data stays null until read or first accessed, so an untouched object reports
             // no quality data.
             daq = null;

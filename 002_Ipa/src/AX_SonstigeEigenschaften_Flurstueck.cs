@@ -29,14 +29,14 @@ namespace Ipa
 
 		public void Init()
 		{
-			CydaTo.Undef.Set(ref sch);
+			CydaTo.Undef.Set(out sch);
 			// The double uses its own undefined marker, set through an out overload, since it has
 			// no null.
 			CydaTo.Undef.Set (out fla);
-			CydaTo.Undef.Set(ref afl);
-			CydaTo.Undef.Set(ref ast);
-			CydaTo.Undef.Set(ref ana);
-			CydaTo.Undef.Set(ref abe);
+			CydaTo.Undef.Set(out afl);
+			CydaTo.Undef.Set(out ast);
+			CydaTo.Undef.Set(out ana);
+			CydaTo.Undef.Set(out abe);
 		}
 
 		[Category("AX_SonstigeEigenschaften_Flurstueck")]

@@ -27,15 +27,15 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref m_art);
-            Undef.Set(ref r_hat);
+            Undef.Set(out m_art);
+            Undef.Set(out r_hat);
         }
 
         public override void InitRel()
         {
             base.InitRel();
             // Only the hat link is reset. art belongs to the attributes and keeps its value.
-            Undef.Set(ref r_hat);
+            Undef.Set(out r_hat);
         }
 
         [Category("AX_SonstigerVermessungspunkt")]

@@ -33,16 +33,16 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bwf);
-            Undef.Set(ref nam);
+            Undef.Set(out bwf);
+            Undef.Set(out nam);
             // The double height has no null, so Undef.Set(out) stores a marker value that Undef.Is
             // recognises as unset.
             Undef.Set(out hho);
-            Undef.Set(ref hyd);
-            Undef.Set(ref fkt);
-            Undef.Set(ref bez);
-            Undef.Set(ref r_ghz);
-            Undef.Set(ref r_gzb);
+            Undef.Set(out hyd);
+            Undef.Set(out fkt);
+            Undef.Set(out bez);
+            Undef.Set(out r_ghz);
+            Undef.Set(out r_gzb);
         }
 
         /// <summary>
@@ -51,8 +51,8 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_ghz);
-            Undef.Set(ref r_gzb);
+            Undef.Set(out r_ghz);
+            Undef.Set(out r_gzb);
         }
 
         [Category("AX_SonstigesBauwerkOderSonstigeEinrichtung")]

@@ -29,12 +29,12 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref adf);
+            Undef.Set(out adf);
             // Both nested objects start as null and are created only by reading or by first access
             // through the grid.
             afs = null;
-            Undef.Set(ref nam);
-            Undef.Set(ref bez);
+            Undef.Set(out nam);
+            Undef.Set(out bez);
             daq = null;
         }
 

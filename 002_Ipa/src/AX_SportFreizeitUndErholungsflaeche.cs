@@ -29,9 +29,9 @@ namespace Ipa
             base.Init();
             // All three fields start undefined, so only values present in the XML or set in the
             // grid are saved.
-            Undef.Set(ref fkt);
-            Undef.Set(ref nam);
-            Undef.Set(ref zus);
+            Undef.Set(out fkt);
+            Undef.Set(out nam);
+            Undef.Set(out zus);
         }
 
         [Category("AX_SportFreizeitUndErholungsflaeche")]

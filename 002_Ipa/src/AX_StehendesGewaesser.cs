@@ -28,11 +28,11 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref fkt);
+            Undef.Set(out fkt);
             // The name object starts as null. The getter or FromXml creates it later.
             nam = null;
-            Undef.Set(ref gwk);
-            Undef.Set(ref hyd);
+            Undef.Set(out gwk);
+            Undef.Set(out hyd);
         }
 
         [Category("AX_StehendesGewaesser")]

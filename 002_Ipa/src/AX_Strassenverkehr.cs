@@ -35,10 +35,10 @@ public class AX_Strassenverkehr : AX_TatsaechlicheNutzung
   public override void Init()
   {
     base.Init();
-    Undef.Set(ref fkt);
+    Undef.Set(out fkt);
     nam = null;
-    Undef.Set(ref znm);
-    Undef.Set(ref zus);
+    Undef.Set(out znm);
+    Undef.Set(out zus);
   }
 
   [Category("AX_Strassenverkehr")]

@@ -29,9 +29,9 @@ namespace Ipa
             base.Init();
             // All fields are reset here, so reading several files into new instances starts from a
             // clean state each time.
-            Undef.Set(ref m_art);
-            Undef.Set(ref bez);
-            Undef.Set(ref nam);
+            Undef.Set(out m_art);
+            Undef.Set(out bez);
+            Undef.Set(out nam);
         }
 
         [Category("AX_Strassenverkehrsanlage")]

@@ -26,7 +26,7 @@ namespace Ipa
         {
             base.Init();
             // The name starts undefined, so an object without a name element saves no name.
-            Undef.Set(ref nam);
+            Undef.Set(out nam);
         }
 
         [Category("AX_Sumpf")]

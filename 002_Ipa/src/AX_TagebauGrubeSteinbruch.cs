@@ -29,9 +29,9 @@ namespace Ipa
             base.Init();
             // All fields start undefined so that elements missing from the file stay out of the
             // saved XML.
-            Undef.Set(ref nam);
-            Undef.Set(ref agt);
-            Undef.Set(ref zus);
+            Undef.Set(out nam);
+            Undef.Set(out agt);
+            Undef.Set(out zus);
         }
 
         [Category("AX_TagebauGrubeSteinbruch")]

@@ -28,7 +28,7 @@ public class  AX_TatsaechlicheNutzung : AA_Objekt_G
     base.Init();
     pos = null;
     // The date uses an undefined marker value instead of null; the property below maps it to null.
-    Undef.Set(ref dlu);
+    Undef.Set(out dlu);
     daq = null;
     }
 
@@ -36,7 +36,7 @@ public class  AX_TatsaechlicheNutzung : AA_Objekt_G
   /// <summary>
   /// Null from the editor sets the marker, so clearing the date removes it from the output.
   /// </summary>
-  [Category("AX_TatsaechlicheNutzung"), Editor(typeof(DateTimeEditor), typeof(UITypeEditor))] public DateTime? datumDerLetztenUeberpruefung { get { if (Undef.Is(dlu)) return null; return dlu; }  set { if (value != null) { dlu = (DateTime)value; } else Undef.Set(ref dlu); } }
+  [Category("AX_TatsaechlicheNutzung"), Editor(typeof(DateTimeEditor), typeof(UITypeEditor))] public DateTime? datumDerLetztenUeberpruefung { get { if (Undef.Is(dlu)) return null; return dlu; }  set { if (value != null) { dlu = (DateTime)value; } else Undef.Set(out dlu); } }
   [Category("AX_TatsaechlicheNutzung"), TypeConverter(typeof(ExpandableObjectConverter))]        public AX_DQMitDatenerhebung    qualitaetsangaben { get { if(daq == null) daq = new AX_DQMitDatenerhebung(); return daq; } set { daq = value; } }
 
   public override bool IsUndef()

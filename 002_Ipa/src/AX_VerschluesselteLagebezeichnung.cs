@@ -28,11 +28,11 @@ namespace Ipa
 
 		public void Init()
 		{
-			CydaTo.Undef.Set(ref lan);
-			CydaTo.Undef.Set(ref rbz);
-			CydaTo.Undef.Set(ref krs);
-			CydaTo.Undef.Set(ref gem);
-			CydaTo.Undef.Set(ref lag);
+			CydaTo.Undef.Set(out lan);
+			CydaTo.Undef.Set(out rbz);
+			CydaTo.Undef.Set(out krs);
+			CydaTo.Undef.Set(out gem);
+			CydaTo.Undef.Set(out lag);
 		}
 
 		[Category("AX_VerschluesselteLagebezeichnung")]

@@ -43,14 +43,14 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bgb);
-            Undef.Set(ref bdb);
-            Undef.Set(ref edb);
-            Undef.Set(ref not);
-            Undef.Set(ref gra);
+            Undef.Set(out bgb);
+            Undef.Set(out bdb);
+            Undef.Set(out edb);
+            Undef.Set(out not);
+            Undef.Set(out gra);
             qag = null;
-            Undef.Set(ref r_ha);
-            Undef.Set(ref r_bza);
+            Undef.Set(out r_ha);
+            Undef.Set(out r_bza);
         }
 
         /// <summary>
@@ -59,8 +59,8 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_ha);
-            Undef.Set(ref r_bza);
+            Undef.Set(out r_ha);
+            Undef.Set(out r_bza);
         }
 
         [Category("AX_Verwaltung")]
@@ -92,7 +92,7 @@ namespace Ipa
             set
             {
                 if (value == null)
-                    Undef.Set(ref bdb);
+                    Undef.Set(out bdb);
                 else
                     bdb = (DateTime)value;
             }
@@ -111,7 +111,7 @@ namespace Ipa
             set
             {
                 if (value == null)
-                    Undef.Set(ref edb);
+                    Undef.Set(out edb);
                 else
                     edb = (DateTime)value;
             }

@@ -28,7 +28,7 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bza);
+            Undef.Set(out bza);
             sll = null;
         }
         

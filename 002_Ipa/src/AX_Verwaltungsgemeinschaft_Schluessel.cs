@@ -27,10 +27,10 @@ namespace Ipa
 
 		public void Init()
 		{
-			CydaTo.Undef.Set(ref lan);
-			CydaTo.Undef.Set(ref rbz);
-			CydaTo.Undef.Set(ref krs);
-			CydaTo.Undef.Set(ref vwg);
+			CydaTo.Undef.Set(out lan);
+			CydaTo.Undef.Set(out rbz);
+			CydaTo.Undef.Set(out krs);
+			CydaTo.Undef.Set(out vwg);
 		}
 
 		[Category("AX_Verwaltungsgemeinschaft_Schluessel")]

@@ -31,12 +31,12 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref bwf);
-            Undef.Set(ref nam);
+            Undef.Set(out bwf);
+            Undef.Set(out nam);
             // The double uses the out overload of Set, the strings the ref one.
             Undef.Set(out hho);
-            Undef.Set(ref spe);
-            Undef.Set(ref ofl);
+            Undef.Set(out spe);
+            Undef.Set(out ofl);
         }
 
         [Category("AX_VorratsbehaelterSpeicherbauwerk"), Editor(typeof(SelectEditor), typeof(UITypeEditor))]

@@ -30,9 +30,9 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref veg);
-            Undef.Set(ref nam);
-            Undef.Set(ref bez);
+            Undef.Set(out veg);
+            Undef.Set(out nam);
+            Undef.Set(out bez);
         }
 
         [Category("AX_Wald"), Editor(typeof(SelectEditor), typeof(UITypeEditor))]

@@ -29,9 +29,9 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref fkt);
+            Undef.Set(out fkt);
             nam = null;
-            Undef.Set(ref bez);
+            Undef.Set(out bez);
         }
 
         [Category("AX_Weg"), Editor(typeof(SelectEditor), typeof(UITypeEditor))]

@@ -30,10 +30,10 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref m_art);
-            Undef.Set(ref nam);
-            Undef.Set(ref mkg);
-            Undef.Set(ref bez);
+            Undef.Set(out m_art);
+            Undef.Set(out nam);
+            Undef.Set(out mkg);
+            Undef.Set(out bez);
         }
 
         /// <summary>

@@ -30,9 +30,9 @@ namespace Ipa
 
             // Start all three fields undefined so FillXml writes nothing for values never read or
             // set.
-            Undef.Set(ref beb);
-            Undef.Set(ref nam);
-            Undef.Set(ref zus);
+            Undef.Set(out beb);
+            Undef.Set(out nam);
+            Undef.Set(out zus);
         }
 
         #endregion // Initialization

@@ -27,8 +27,8 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref nam);
-            Undef.Set(ref znm);
+            Undef.Set(out nam);
+            Undef.Set(out znm);
         }
 
         [Category("AX_Wohnplatz")]

@@ -58,22 +58,22 @@ public class AX_Anschrift : AA_Objekt
 		// The base fields are reset first, so one Init call clears the whole object, including the
 		// inherited part.
 		base.Init();
-		Undef.Set( ref orp );
-		Undef.Set( ref plz );
-		Undef.Set( ref pzp );
-		Undef.Set( ref bla );
-		Undef.Set( ref ott );
-		Undef.Set( ref str );
-		Undef.Set( ref hsn );
-		Undef.Set( ref ora );
-		Undef.Set( ref pfh );
-		Undef.Set( ref m_fax );
-		Undef.Set( ref tel );
-		Undef.Set( ref wea );
+		Undef.Set( out orp );
+		Undef.Set( out plz );
+		Undef.Set( out pzp );
+		Undef.Set( out bla );
+		Undef.Set( out ott );
+		Undef.Set( out str );
+		Undef.Set( out hsn );
+		Undef.Set( out ora );
+		Undef.Set( out pfh );
+		Undef.Set( out m_fax );
+		Undef.Set( out tel );
+		Undef.Set( out wea );
 		qag			= null;
 
-		Undef.Set( ref r_ghz );
-		Undef.Set( ref r_bza );
+		Undef.Set( out r_ghz );
+		Undef.Set( out r_bza );
 	}
 
 	//-----------------------------
@@ -82,8 +82,8 @@ public class AX_Anschrift : AA_Objekt
 		// Only the relation references are reset here. Attribute values stay as they are, so links
 		// can be cleared and rebuilt without reloading the record.
 		base.InitRel();
-		Undef.Set( ref r_ghz );
-		Undef.Set( ref r_bza );
+		Undef.Set( out r_ghz );
+		Undef.Set( out r_bza );
 	}
 
 	///--------------------------------------------------------- 
@@ -461,12 +461,12 @@ public class AX_Buchungsblatt : AA_Objekt
 	public override void Init()
 	{
 		base.Init();
-		Undef.Set( ref bbk );
+		Undef.Set( out bbk );
 		bbz			= null;
-		Undef.Set( ref bbn );
-		Undef.Set( ref blt );
+		Undef.Set( out bbn );
+		Undef.Set( out blt );
 
-		Undef.Set( ref r_ba );
+		Undef.Set( out r_ba );
 	}
 
 	//-----------------------------
@@ -474,7 +474,7 @@ public class AX_Buchungsblatt : AA_Objekt
 	{
 		// Only the bestehtAus reference is reset. The sheet's attributes are kept.
 		base.InitRel();
-		Undef.Set( ref r_ba );
+		Undef.Set( out r_ba );
 	}
 
 	///--------------------------------------------------------- 
@@ -806,26 +806,26 @@ public class AX_Buchungsstelle : AA_Objekt
 	public override void Init()
 	{
 		base.Init();
-		Undef.Set( ref bar );
-		Undef.Set( ref lnr );
+		Undef.Set( out bar );
+		Undef.Set( out lnr );
 		ant			= null;
-		Undef.Set( ref nra );
-		Undef.Set( ref bso );
-		Undef.Set( ref btx );
-		Undef.Set( ref bub );
+		Undef.Set( out nra );
+		Undef.Set( out bso );
+		Undef.Set( out btx );
+		Undef.Set( out bub );
 		// The date field is a plain DateTime, so undefined is a marker value set by Undef. The
 		// zeitpunktDerEintragung property turns that marker into null.
-		Undef.Set( ref zde );
+		Undef.Set( out zde );
 
-		Undef.Set( ref r_ibv );
-		Undef.Set( ref r_vwf );
-		Undef.Set( ref r_bza );
-		Undef.Set( ref r_wwv );
-		Undef.Set( ref r_zu );
-		Undef.Set( ref r_an );
-		Undef.Set( ref r_dur );
-		Undef.Set( ref r_hvg );
-		Undef.Set( ref r_gba );
+		Undef.Set( out r_ibv );
+		Undef.Set( out r_vwf );
+		Undef.Set( out r_bza );
+		Undef.Set( out r_wwv );
+		Undef.Set( out r_zu );
+		Undef.Set( out r_an );
+		Undef.Set( out r_dur );
+		Undef.Set( out r_hvg );
+		Undef.Set( out r_gba );
 	}
 
 	//-----------------------------
@@ -833,15 +833,15 @@ public class AX_Buchungsstelle : AA_Objekt
 	{
 		// Clears the nine relation references and leaves the attributes untouched.
 		base.InitRel();
-		Undef.Set( ref r_ibv );
-		Undef.Set( ref r_vwf );
-		Undef.Set( ref r_bza );
-		Undef.Set( ref r_wwv );
-		Undef.Set( ref r_zu );
-		Undef.Set( ref r_an );
-		Undef.Set( ref r_dur );
-		Undef.Set( ref r_hvg );
-		Undef.Set( ref r_gba );
+		Undef.Set( out r_ibv );
+		Undef.Set( out r_vwf );
+		Undef.Set( out r_bza );
+		Undef.Set( out r_wwv );
+		Undef.Set( out r_zu );
+		Undef.Set( out r_an );
+		Undef.Set( out r_dur );
+		Undef.Set( out r_hvg );
+		Undef.Set( out r_gba );
 	}
 
 	///-------------------------------------------------------------
@@ -950,7 +950,7 @@ public class AX_Buchungsstelle : AA_Objekt
 				zde = value.Value;
 			}
 			else {
-				Undef.Set( ref zde );
+				Undef.Set( out zde );
 			}
 		}
 	}

@@ -139,18 +139,18 @@ namespace Ipa
       return string.Format( "{0}", x );
       }
 
-    public static int       StrToInt( string x )
+    public static int       StrToInt( this string x )
       {
       return int.Parse( x );
       }
 
-    public static double    StrToDouble( string x )
+    public static double    StrToDouble( this string x )
       {
       // Accepts a decimal comma as well, so "12,5" and "12.5" both give 12.5.
       return double.Parse( x.Replace( ',', '.' ), CultureInfo.InvariantCulture );
       }
 
-    public static string    DoubleToStr( double x )
+    public static string    DoubleToStr( this double x )
       {
       // Always three decimals with a point, so 3.14159 becomes "3.142" in any culture.
       return string.Format( "{0:0.000}", x ).Replace( ',', '.' );

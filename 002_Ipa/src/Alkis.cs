@@ -63,7 +63,7 @@ namespace Ipa
       arf = "";      // artDerFlurstuecksgrenze
 
       if(m_xeAx != null)
-        arf = GetValue(m_xeAx, "artDerFlurstuecksgrenze");
+        arf = PreBase.GetValue(m_xeAx, "artDerFlurstuecksgrenze");
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ namespace Ipa
     {
       sgn = "";
       string[] abms = new string[]{"9500", "9600", "9998"};
-      if(Ne(m_abm, abms))
+      if(PreBase.Ne(m_abm, abms))
       {
         if(!m_arz) sgn = "3020";
         else sgn = "3021";
@@ -388,7 +388,7 @@ namespace Ipa
   {
     public override string GetSn()
     {
-      string bsc = GetValue(m_xeAx, "beschaffenheit");
+      string bsc = PreBase.GetValue(m_xeAx, "beschaffenheit");
       if(bsc == "1000")
         sgn = "2305";
       else if(bsc == "4000")
@@ -466,7 +466,7 @@ namespace Ipa
 
     public override void SetPre()
     {
-      string fkt = GetValue(m_xeAx, "funktion");
+      string fkt = PreBase.GetValue(m_xeAx, "funktion");
       Attr = "FKT";
       if(fkt == "5220" || fkt == "5230") PPO("3424");
       else if(fkt == "5240") PPO("3426");

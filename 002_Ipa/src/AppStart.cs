@@ -147,6 +147,8 @@ namespace Ipa
 	public enum IpGeomState {
 		None = 0,
 		Browse = 1,
+		// Other name of None.
+		Off = None,
 		New = 2,
 		Replace = 3,
 		Insert = 4,
@@ -183,6 +185,12 @@ namespace Ipa
 		RegularString = 2
 	}
 
+	/// <summary>Kind of a node of the catalog tree: its depth, which the node's Tag holds.</summary>
+	public enum NodeType {
+		Munic = 1,
+		Obj = 3
+	}
+
 	/// <summary>Type of visual element</summary>
 	public enum VisualType : byte {
 		AxObj = 0,
@@ -199,7 +207,20 @@ namespace Ipa
 		SelectPoint = 11,
 		SelectGeom = 12,
 		EditorGeom = 13,
-		HelpGeom = 14
+		HelpGeom = 14,
+		// Other names of the kinds above.
+		Geom = AxObj,
+		VT_AXGRAPH = AxObj,
+		Prepared = ApPre,
+		VT_APGRAPH = ApPre,
+		VT_AXLAGE = AxLage,
+		VT_AXGRENZPUNKT = AxPoint,
+		Graph = Curve,
+		Bitmap = Image,
+		RefPointText = PointText,
+		FoundPoint = SelectPoint,
+		Select = SelectGeom,
+		Edit = EditorGeom
 	}
 
 	/// <summary>

@@ -805,7 +805,7 @@ namespace Ipa
             {
                 foreach (Point p in m_points)
                 {
-                    if (CydaTo.Distance(p.X, p.Y, point.X, point.Y) < m_r0)
+                    if (CydaTo.CydaTo.Distance(p.X, p.Y, point.X, point.Y) < m_r0)
                     {
                         contains = true;
                         break;

@@ -1,5 +1,4 @@
 using System;
-using Ipa.Shared;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;

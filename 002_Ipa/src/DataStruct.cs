@@ -228,7 +228,7 @@ namespace Ipa
         {
             if (m_tvAxObj.SelectedItem != null)
             {
-                CydaTo.FullExpand(m_tvAxObj.SelectedItem as TreeViewItem);
+                CydaTo.CydaTo.FullExpand(m_tvAxObj.SelectedItem as TreeViewItem);
             }
         }
 
@@ -236,18 +236,18 @@ namespace Ipa
         {
             if (m_tvAxObj.SelectedItem != null)
             {
-                CydaTo.FullCollapse(m_tvAxObj.SelectedItem as TreeViewItem);
+                CydaTo.CydaTo.FullCollapse(m_tvAxObj.SelectedItem as TreeViewItem);
             }
         }
 
         private void popmiAxFullExpand_Click(object sender, RoutedEventArgs e)
         {
-            CydaTo.FullExpand(m_tvAxObj as ItemsControl);
+            CydaTo.CydaTo.FullExpand(m_tvAxObj);
         }
 
         private void popmiAxFullCollapse_Click(object sender, RoutedEventArgs e)
         {
-            CydaTo.FullCollapse(m_tvAxObj as ItemsControl);
+            CydaTo.CydaTo.FullCollapse(m_tvAxObj);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Ipa
 
         public void Init()
         {
-            Undef.Set(ref sys);
+            Undef.Set(out sys);
             Undef.Set(out x);
             Undef.Set(out y);
         }

@@ -284,7 +284,7 @@ namespace Ipa
             }
             if (m_tvSegment.Items.Count > 0)
             {
-                CydaTo.FullExpand(m_tvSegment);
+                CydaTo.CydaTo.FullExpand(m_tvSegment);
             }
         }
 

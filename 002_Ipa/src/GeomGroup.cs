@@ -404,7 +404,7 @@ namespace Ipa
       {
         foreach (AxPoint p in m_points)
         {
-          if (CydaTo.Distance(p.X, p.Y, point.X, point.Y) < GraphData.SearchRadius)
+          if (CydaTo.CydaTo.Distance(p.X, p.Y, point.X, point.Y) < GraphData.SearchRadius)
           {
             selPoint = p;
             found = true;

@@ -278,6 +278,16 @@ namespace Ipa
 
             graph.GetGeometry().Transform = null;
         }
+        /// <summary>
+        /// Filled behind the visuals, so that the whole canvas takes mouse input.
+        /// </summary>
+        public Brush Background { get; set; }
+
+        protected override void OnRender(DrawingContext dc)
+        {
+            dc.DrawRectangle(Background, null, new Rect(RenderSize));
+        }
+
         public VisualCollection Visuals
         {
             get { return m_visuals; }

@@ -143,7 +143,7 @@ namespace Ipa
             if (CurveMembers.Count > 2) {
                 Geo_Point f = CurveMembers[0].FirstPoint();
                 Geo_Point l = CurveMembers[CurveMembers.Count - 1].LastPoint();
-                ret = CydaTo.Distance(f.Coord.X, f.Coord.Y, l.Coord.X, l.Coord.Y) < 0.01;
+                ret = CydaTo.CydaTo.Distance(f.Coord.X, f.Coord.Y, l.Coord.X, l.Coord.Y) < 0.01;
             }
             return ret;
         }

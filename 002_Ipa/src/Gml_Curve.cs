@@ -52,8 +52,8 @@ namespace Ipa
         public void Init()
         {
             segments = null;
-            Undef.Set(ref sys);
-            Undef.Set(ref m_id);
+            Undef.Set(out sys);
+            Undef.Set(out m_id);
             figure = null;
             geometry = null;
             StartPoint = null;
@@ -404,7 +404,7 @@ namespace Ipa
             foreach (Gml_CurveSegment curveSeg in Segments) {
                 for (int i = nr; i < curveSeg.Points.Count; i++) {
                     pt = curveSeg.Points[i];
-                    if (CydaTo.Distance(pt.Coord.X, pt.Coord.Y, p0.X, p0.Y) < r0) {
+                    if (CydaTo.CydaTo.Distance(pt.Coord.X, pt.Coord.Y, p0.X, p0.Y) < r0) {
                         bFound = true;
                         break;
                     }

@@ -35,8 +35,8 @@ namespace Ipa
         }
         public void Init()
         {
-            Undef.Set(ref sys);
-            Undef.Set(ref m_id);
+            Undef.Set(out sys);
+            Undef.Set(out m_id);
             patches = null;
             geometry = null;
         }

@@ -128,7 +128,7 @@ namespace Ipa
                         if (m_tvGeom.HasItems)
                         {
                             item = m_tvGeom.Items[0] as TreeViewItem;
-                            CydaTo.FullExpand(m_tvGeom);
+                            CydaTo.CydaTo.FullExpand(m_tvGeom);
                             item.IsSelected = true;
                             InitGeom(item.Header);
                         }
@@ -442,23 +442,23 @@ namespace Ipa
         private void miExpand_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (m_tvGeom.SelectedItem != null)
-                CydaTo.FullExpand(m_tvGeom.SelectedItem as TreeViewItem);
+                CydaTo.CydaTo.FullExpand(m_tvGeom.SelectedItem as TreeViewItem);
         }
 
         private void miCollapse_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (m_tvGeom.SelectedItem != null)
-                CydaTo.FullCollapse(m_tvGeom.SelectedItem as TreeViewItem);
+                CydaTo.CydaTo.FullCollapse(m_tvGeom.SelectedItem as TreeViewItem);
         }
 
         private void miFullExpand_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            CydaTo.FullExpand(m_tvGeom);
+            CydaTo.CydaTo.FullExpand(m_tvGeom);
         }
 
         private void miFullCollapse_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            CydaTo.FullCollapse(m_tvGeom);
+            CydaTo.CydaTo.FullCollapse(m_tvGeom);
         }
         #endregion
 
@@ -468,7 +468,7 @@ namespace Ipa
         /// </summary>
         public void SelectCurveColItem(object sel)
         {
-            TreeViewItem item = CydaTo.FindNode(m_tvGeom, sel);
+            TreeViewItem item = CydaTo.CydaTo.FindNode(m_tvGeom, sel);
             m_eventEnabled = false;
             if (item != null)
                 item.IsSelected = true;

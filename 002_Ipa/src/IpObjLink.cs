@@ -96,7 +96,7 @@ namespace Ipa {
                     }
                 }
             }
-            CydaTo.FullExpand(m_tvRel);
+            CydaTo.CydaTo.FullExpand(m_tvRel);
         }
         // Events ///////////////////////////////////////////////////////////
         private void m_tvRelItem_DragOver(object sender, System.Windows.DragEventArgs e) {

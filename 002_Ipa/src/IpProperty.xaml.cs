@@ -3,8 +3,6 @@ using System.Windows.Controls;
 //
 //
 using CydaTo;
-using IpaApp;
-using IpaFrm;
 
 namespace Ipa
 {

@@ -164,7 +164,7 @@ namespace Ipa
                 if (bUseId) {
                     bFind = Points[i].Id == point.Id;
                 } else {
-                    bFind = CydaTo.Distance(Points[i].Coord.X, Points[i].Coord.Y, point.Coord.X, point.Coord.Y) < 0.001;
+                    bFind = CydaTo.CydaTo.Distance(Points[i].Coord.X, Points[i].Coord.Y, point.Coord.X, point.Coord.Y) < 0.001;
                 }
                 if (bFind) {
                     found.Pt = Points[i];

@@ -24,7 +24,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref lan); Undef.Set (ref bbb);
+            Undef.Set (out lan); Undef.Set (out bbb);
         }
 
         [Category("AX_Buchungsblattbezirk_Schluessel")]

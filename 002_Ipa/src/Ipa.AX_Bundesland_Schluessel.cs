@@ -24,7 +24,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref lan);
+            Undef.Set (out lan);
         }
 
         [Category("AX_Bundesland_Schluessel")]

@@ -26,7 +26,7 @@ namespace Ipa
         public void Init ()
         {
             dpl = null;
-            Undef.Set (ref gwt); Undef.Set (ref gst); Undef.Set (ref vwl); Undef.Set (ref lzk);
+            Undef.Set (out gwt); Undef.Set (out gst); Undef.Set (out vwl); Undef.Set (out lzk);
         }
         [Category("AX_DQPunktort"), TypeConverter(typeof(ExpandableObjectConverter))]
         public AX_LI_Lineage_Punktort herkunft { get { if (dpl == null) dpl = new AX_LI_Lineage_Punktort(); return dpl; } set { dpl = value; } }
@@ -40,7 +40,7 @@ namespace Ipa
         [Category("AX_DQPunktort"), Editor(typeof(SelectEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string vertrauenswuerdigkeit { get { return vwl; } set { vwl = value; } }
         [Category("AX_DQPunktort")]
-        public bool? lagezuverlaessigkeit { get { if (Undef.Is(lzk)) return null; return lzk; } set { if (value.HasValue) lzk = value.Value; else Undef.Set(ref lzk); } }
+        public bool? lagezuverlaessigkeit { get { if (Undef.Is(lzk)) return null; return lzk; } set { if (value.HasValue) lzk = value.Value; else Undef.Set(out lzk); } }
 
         /// <summary>
         /// The object is undefined only if the lineage is empty and all four plain fields are

@@ -24,7 +24,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref lan); Undef.Set (ref gmn); Undef.Set (ref flr);
+            Undef.Set (out lan); Undef.Set (out gmn); Undef.Set (out flr);
         }
 
         [Category("AX_GemarkungsteilFlur_Schluessel")]

@@ -26,7 +26,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref lan); Undef.Set (ref rbz); Undef.Set (ref krs); Undef.Set (ref gem); Undef.Set (ref gmt);
+            Undef.Set (out lan); Undef.Set (out rbz); Undef.Set (out krs); Undef.Set (out gem); Undef.Set (out gmt);
         }
 
         [Category("AX_Gemeindekennzeichen")]

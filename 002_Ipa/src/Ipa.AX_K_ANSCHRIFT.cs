@@ -24,7 +24,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref sth); Undef.Set (ref plz); Undef.Set (ref tel);
+            Undef.Set (out sth); Undef.Set (out plz); Undef.Set (out tel);
         }
         [Category("AX_K_ANSCHRIFT")]
         public string strasseHausnummer { get { return sth; } set { sth = value; } }

@@ -24,7 +24,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref lan); Undef.Set (ref nbz); Undef.Set (ref gem); Undef.Set (ref num);
+            Undef.Set (out lan); Undef.Set (out nbz); Undef.Set (out gem); Undef.Set (out num);
         }
 
         [Category("AX_KennzifferGrabloch")]

@@ -24,7 +24,7 @@ namespace Ipa
 
         public void Init ()
         {
-            Undef.Set (ref lan); Undef.Set (ref rbz); Undef.Set (ref krs);
+            Undef.Set (out lan); Undef.Set (out rbz); Undef.Set (out krs);
         }
 
         [Category("AX_Kreis_Schluessel")]

@@ -47,30 +47,30 @@ public class AX_FortfuehrungsnachweisDeckblatt : AA_Objekt {
 		// Nested objects start as null rather than as empty instances. IsUndef and FillXml
 		// therefore accept either null or an undefined nested object as "empty".
 		aks = null;
-		CydaTo.Undef.Set(ref ffb);
+		CydaTo.Undef.Set(out ffb);
 		fnn = null;
-		CydaTo.Undef.Set(ref tit);
+		CydaTo.Undef.Set(out tit);
 		gmn = null;
-		CydaTo.Undef.Set(ref erd);
-		CydaTo.Undef.Set(ref prd);
-		CydaTo.Undef.Set(ref fed);	//Fortführungsentscheidung am
-		CydaTo.Undef.Set(ref agv);
-		CydaTo.Undef.Set(ref prv);
-		CydaTo.Undef.Set(ref fme);	//Fortführungsmitteilung erzeugt am
-		CydaTo.Undef.Set(ref bem);
-		CydaTo.Undef.Set(ref vwa);
-		CydaTo.Undef.Set(ref erv);
-		CydaTo.Undef.Set(ref bba);
+		CydaTo.Undef.Set(out erd);
+		CydaTo.Undef.Set(out prd);
+		CydaTo.Undef.Set(out fed);	//Fortführungsentscheidung am
+		CydaTo.Undef.Set(out agv);
+		CydaTo.Undef.Set(out prv);
+		CydaTo.Undef.Set(out fme);	//Fortführungsmitteilung erzeugt am
+		CydaTo.Undef.Set(out bem);
+		CydaTo.Undef.Set(out vwa);
+		CydaTo.Undef.Set(out erv);
+		CydaTo.Undef.Set(out bba);
 		agf = null;
-		CydaTo.Undef.Set(ref gfi);
-		CydaTo.Undef.Set(ref r_bza);
+		CydaTo.Undef.Set(out gfi);
+		CydaTo.Undef.Set(out r_bza);
 	}
 	///<summary>Initialisierung aller Objektbeziehungen</summary>
 	public override void InitRel() {
 		base.InitRel();
 		// Only the relation is reset here. The data fields keep their values, so relations can be
 		// cleared without losing attribute content.
-		CydaTo.Undef.Set(ref r_bza);
+		CydaTo.Undef.Set(out r_bza);
 	}
 
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
@@ -88,20 +88,20 @@ public class AX_FortfuehrungsnachweisDeckblatt : AA_Objekt {
 	public AX_Gemarkung_Schluessel inGemarkung{get {if(gmn==null) {gmn=new AX_Gemarkung_Schluessel();} return gmn; } set {gmn=value;} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	[System.ComponentModel.Editor(typeof(DateTimeEditor),typeof(System.Drawing.Design.UITypeEditor))]
-	public System.DateTime? erstelltAm{get{ if(CydaTo.Undef.Is(erd)) {return null;} return erd; } set{ if(value==null) {CydaTo.Undef.Set(ref erd);} else {erd=(System.DateTime)value;}} }
+	public System.DateTime? erstelltAm{get{ if(CydaTo.Undef.Is(erd)) {return null;} return erd; } set{ if(value==null) {CydaTo.Undef.Set(out erd);} else {erd=(System.DateTime)value;}} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	[System.ComponentModel.Editor(typeof(DateTimeEditor),typeof(System.Drawing.Design.UITypeEditor))]
-	public System.DateTime? eignungspruefungAm{get{ if(CydaTo.Undef.Is(prd)) {return null;} return prd; } set{ if(value==null) {CydaTo.Undef.Set(ref prd);} else {prd=(System.DateTime)value;}} }
+	public System.DateTime? eignungspruefungAm{get{ if(CydaTo.Undef.Is(prd)) {return null;} return prd; } set{ if(value==null) {CydaTo.Undef.Set(out prd);} else {prd=(System.DateTime)value;}} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	[System.ComponentModel.Editor(typeof(DateTimeEditor),typeof(System.Drawing.Design.UITypeEditor))]
-	public System.DateTime? fortfuehrungsentscheidungAm{get{ if(CydaTo.Undef.Is(fed)) {return null;} return fed; } set{ if(value==null) {CydaTo.Undef.Set(ref fed);} else {fed=(System.DateTime)value;}} }
+	public System.DateTime? fortfuehrungsentscheidungAm{get{ if(CydaTo.Undef.Is(fed)) {return null;} return fed; } set{ if(value==null) {CydaTo.Undef.Set(out fed);} else {fed=(System.DateTime)value;}} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	public string fortfuehrungsentscheidungVon{get {return agv;} set {agv=value;} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	public string eignungspruefungVon{get {return prv;} set {prv=value;} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	[System.ComponentModel.Editor(typeof(DateTimeEditor),typeof(System.Drawing.Design.UITypeEditor))]
-	public System.DateTime? fortfuehrungsmitteilungenErzeugt{get{ if(CydaTo.Undef.Is(fme)) {return null;} return fme; } set{ if(value==null) {CydaTo.Undef.Set(ref fme);} else {fme=(System.DateTime)value;}} }
+	public System.DateTime? fortfuehrungsmitteilungenErzeugt{get{ if(CydaTo.Undef.Is(fme)) {return null;} return fme; } set{ if(value==null) {CydaTo.Undef.Set(out fme);} else {fme=(System.DateTime)value;}} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	public string bemerkung{get {return bem;} set {bem=value;} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
@@ -110,7 +110,7 @@ public class AX_FortfuehrungsnachweisDeckblatt : AA_Objekt {
 	public string erstelltVon{get {return erv;} set {erv=value;} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	[System.ComponentModel.Editor(typeof(DateTimeEditor),typeof(System.Drawing.Design.UITypeEditor))]
-	public System.DateTime? bekanntgabeAnBeteiligteAm{get{ if(CydaTo.Undef.Is(bba)) {return null;} return bba; } set{ if(value==null) {CydaTo.Undef.Set(ref bba);} else {bba=(System.DateTime)value;}} }
+	public System.DateTime? bekanntgabeAnBeteiligteAm{get{ if(CydaTo.Undef.Is(bba)) {return null;} return bba; } set{ if(value==null) {CydaTo.Undef.Set(out bba);} else {bba=(System.DateTime)value;}} }
 	[System.ComponentModel.Category("AX_FortfuehrungsnachweisDeckblatt")]
 	[System.ComponentModel.TypeConverterAttribute(typeof(System.ComponentModel.ExpandableObjectConverter))]
 	public AX_Auszug auszugFuer{get {if(agf==null) {agf=new AX_Auszug();} return agf; } set {agf=value;} }
@@ -245,14 +245,14 @@ public class AX_Gebaeudeausgestaltung : AU_Linienobjekt {
 	///<summary>Initialisierung aller Objektdaten</summary>
 	public override void Init() {
 		base.Init();
-		CydaTo.Undef.Set(ref dar);
-		CydaTo.Undef.Set(ref r_za);
+		CydaTo.Undef.Set(out dar);
+		CydaTo.Undef.Set(out r_za);
 	}
 	///<summary>Initialisierung aller Objektbeziehungen</summary>
 	public override void InitRel() {
 		base.InitRel();
 		// Only the relation is reset here. The display value dar stays as it is.
-		CydaTo.Undef.Set(ref r_za);
+		CydaTo.Undef.Set(out r_za);
 	}
 
 	[System.ComponentModel.Category("AX_Gebaeudeausgestaltung")]
@@ -314,7 +314,7 @@ public class AX_Gelaendekante : AG_Linienobjekt {
 	///<summary>Initialisierung aller Objektdaten</summary>
 	public override void Init() {
 		base.Init();
-		CydaTo.Undef.Set(ref art);
+		CydaTo.Undef.Set(out art);
 		emt = null;
 	}
 
@@ -437,9 +437,9 @@ public class AX_Gewaessermerkmal : AX_BauwerkeEinrichtungen_SA_AU_Objekt {
 	///<summary>Initialisierung aller Objektdaten</summary>
 	public override void Init() {
 		base.Init();
-		CydaTo.Undef.Set(ref m_art);
-		CydaTo.Undef.Set(ref nam);
-		CydaTo.Undef.Set(ref bez);
+		CydaTo.Undef.Set(out m_art);
+		CydaTo.Undef.Set(out nam);
+		CydaTo.Undef.Set(out bez);
 	}
 
 	[System.ComponentModel.Category("AX_Gewaessermerkmal")]
@@ -507,10 +507,10 @@ public class AX_Gleis : AX_BauwerkeEinrichtungen_SA_AU_Objekt {
 	///<summary>Initialisierung aller Objektdaten</summary>
 	public override void Init() {
 		base.Init();
-		CydaTo.Undef.Set(ref m_art);
-		CydaTo.Undef.Set(ref bkt);
-		CydaTo.Undef.Set(ref ofl);
-		CydaTo.Undef.Set(ref nam);
+		CydaTo.Undef.Set(out m_art);
+		CydaTo.Undef.Set(out bkt);
+		CydaTo.Undef.Set(out ofl);
+		CydaTo.Undef.Set(out nam);
 	}
 
 	[System.ComponentModel.Category("AX_Gleis")]
@@ -586,9 +586,9 @@ public class AX_Hafenbecken : AX_TatsaechlicheNutzung {
 	///<summary>Initialisierung aller Objektdaten</summary>
 	public override void Init() {
 		base.Init();
-		CydaTo.Undef.Set(ref fkt);
+		CydaTo.Undef.Set(out fkt);
 		nam = null;
-		CydaTo.Undef.Set(ref ntz);
+		CydaTo.Undef.Set(out ntz);
 	}
 
 	[System.ComponentModel.Category("AX_Hafenbecken")]
@@ -659,9 +659,9 @@ public class AX_Halde : AX_TatsaechlicheNutzung {
 	///<summary>Initialisierung aller Objektdaten</summary>
 	public override void Init() {
 		base.Init();
-		CydaTo.Undef.Set(ref nam);
-		CydaTo.Undef.Set(ref lgt);
-		CydaTo.Undef.Set(ref zus);
+		CydaTo.Undef.Set(out nam);
+		CydaTo.Undef.Set(out lgt);
+		CydaTo.Undef.Set(out zus);
 	}
 
 	[System.ComponentModel.Category("AX_Halde")]

@@ -1,4 +1,3 @@
-using BRAVADOR_A_Reader;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

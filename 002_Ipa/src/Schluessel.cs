@@ -24,9 +24,9 @@ namespace Ipa
         {
             base.Init();
             sll = null;
-            Undef.Set(ref sar);
-            Undef.Set(ref ken);
-            Undef.Set(ref r_hat);
+            Undef.Set(out sar);
+            Undef.Set(out ken);
+            Undef.Set(out r_hat);
         }
         /// <summary>
         /// Resets only the relation, leaving the key, the office type and the identifier in place.
@@ -34,7 +34,7 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_hat);
+            Undef.Set(out r_hat);
         }
         [Category("AX_Dienststelle")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -171,11 +171,11 @@ namespace Ipa
         {
             base.Init();
             zst = null;
-            Undef.Set(ref r_igb);
-            Undef.Set(ref r_za);
-            Undef.Set(ref r_wa);
-            Undef.Set(ref r_gaz);
-            Undef.Set(ref r_baf);
+            Undef.Set(out r_igb);
+            Undef.Set(out r_za);
+            Undef.Set(out r_wa);
+            Undef.Set(out r_gaz);
+            Undef.Set(out r_baf);
         }
         /// <summary>
         /// Clears all five relation strings and keeps the responsible office key and the core data
@@ -184,11 +184,11 @@ namespace Ipa
         public override void InitRel()
         {
             base.InitRel();
-            Undef.Set(ref r_igb);
-            Undef.Set(ref r_za);
-            Undef.Set(ref r_wa);
-            Undef.Set(ref r_gaz);
-            Undef.Set(ref r_baf);
+            Undef.Set(out r_igb);
+            Undef.Set(out r_za);
+            Undef.Set(out r_wa);
+            Undef.Set(out r_gaz);
+            Undef.Set(out r_baf);
         }
         [Category("AX_Flurstueck")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -363,16 +363,16 @@ namespace Ipa
             base.Init();
             gmk = null;
             fsn = null;
-            Undef.Set(ref fsk);
+            Undef.Set(out fsk);
             Undef.Set(out afl);
             Undef.Set(out fln);
-            Undef.Set(ref fsf);
-            Undef.Set(ref arz);
-            Undef.Set(ref zfm);
-            Undef.Set(ref rbv);
+            Undef.Set(out fsf);
+            Undef.Set(out arz);
+            Undef.Set(out zfm);
+            Undef.Set(out rbv);
             obk = null;
             ses = null;
-            Undef.Set(ref zde);
+            Undef.Set(out zde);
             gdz = null;
         }
         [Category("AX_Flurstueck_Kerndaten")]
@@ -475,7 +475,7 @@ namespace Ipa
                 if (value != null)
                     arz = (bool)value;
                 else
-                    Undef.Set(ref arz);
+                    Undef.Set(out arz);
             }
         }
         [Category("AX_Flurstueck_Kerndaten")]
@@ -490,7 +490,7 @@ namespace Ipa
                 if (value != null)
                     zfm = (bool)value;
                 else
-                    Undef.Set(ref zfm);
+                    Undef.Set(out zfm);
             }
         }
         [Category("AX_Flurstueck_Kerndaten")]
@@ -505,7 +505,7 @@ namespace Ipa
                 if (value != null)
                     rbv = (bool)value;
                 else
-                    Undef.Set(ref rbv);
+                    Undef.Set(out rbv);
             }
         }
         [Category("AX_Flurstueck_Kerndaten")]
@@ -550,7 +550,7 @@ namespace Ipa
                 if (value != null)
                     zde = (System.DateTime)value;
                 else
-                    Undef.Set(ref zde);
+                    Undef.Set(out zde);
             }
         }
         [Category("AX_Flurstueck_Kerndaten")]

@@ -34,7 +34,7 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref sch);
+            Undef.Set(out sch);
         }
 
         #region Eigenschaften

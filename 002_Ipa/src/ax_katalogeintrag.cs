@@ -37,9 +37,9 @@ namespace Ipa
         public override void Init()
         {
             base.Init();
-            Undef.Set(ref sch);
-            Undef.Set(ref bez);
-            Undef.Set(ref adm);
+            Undef.Set(out sch);
+            Undef.Set(out bez);
+            Undef.Set(out adm);
         }
 
         #region Eigenschaften

@@ -24,7 +24,7 @@ namespace Ipa {
 		/// </summary>
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref tnu);
+			CydaTo.Undef.Set(out tnu);
 		}
 
 		[System.ComponentModel.Category("AX_Tagesabschnitt")]
@@ -78,7 +78,7 @@ namespace Ipa {
 
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref lds); CydaTo.Undef.Set(ref soe);
+			CydaTo.Undef.Set(out lds); CydaTo.Undef.Set(out soe);
 		}
 
 		[System.ComponentModel.Category("AX_TopographischeLinie")]
@@ -126,7 +126,7 @@ namespace Ipa {
 
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref bwf); CydaTo.Undef.Set(ref pro); CydaTo.Undef.Set(ref ofl);
+			CydaTo.Undef.Set(out bwf); CydaTo.Undef.Set(out pro); CydaTo.Undef.Set(out ofl);
 		}
 
 		[System.ComponentModel.Category("AX_Transportanlage")]
@@ -184,7 +184,7 @@ namespace Ipa {
 		/// </summary>
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref bwf); CydaTo.Undef.Set(out hho); CydaTo.Undef.Set(ref nam); CydaTo.Undef.Set(ref zus); CydaTo.Undef.Set(ref r_za);
+			CydaTo.Undef.Set(out bwf); CydaTo.Undef.Set(out hho); CydaTo.Undef.Set(out nam); CydaTo.Undef.Set(out zus); CydaTo.Undef.Set(out r_za);
 		}
 
 		/// <summary>
@@ -193,7 +193,7 @@ namespace Ipa {
 		/// </summary>
 		public override void InitRel() {
 			base.InitRel();
-			CydaTo.Undef.Set(ref r_za);
+			CydaTo.Undef.Set(out r_za);
 		}
 
 		[System.ComponentModel.Category("AX_Turm")]
@@ -273,7 +273,7 @@ namespace Ipa {
 
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref ofm); CydaTo.Undef.Set(ref nam); CydaTo.Undef.Set(ref fkt);
+			CydaTo.Undef.Set(out ofm); CydaTo.Undef.Set(out nam); CydaTo.Undef.Set(out fkt);
 		}
 
 		[System.ComponentModel.Category("AX_UnlandVegetationsloseFlaeche")]
@@ -322,7 +322,7 @@ namespace Ipa {
 
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref nam); CydaTo.Undef.Set(ref fkt); CydaTo.Undef.Set(ref ofl); CydaTo.Undef.Set(ref hyd);
+			CydaTo.Undef.Set(out nam); CydaTo.Undef.Set(out fkt); CydaTo.Undef.Set(out ofl); CydaTo.Undef.Set(out hyd);
 		}
 
 		[System.ComponentModel.Category("AX_UntergeordnetesGewaesser")]
@@ -376,7 +376,7 @@ namespace Ipa {
 
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref bws); CydaTo.Undef.Set(ref nam); CydaTo.Undef.Set(ref zus); CydaTo.Undef.Set(ref fkt);
+			CydaTo.Undef.Set(out bws); CydaTo.Undef.Set(out nam); CydaTo.Undef.Set(out zus); CydaTo.Undef.Set(out fkt);
 		}
 		[System.ComponentModel.Category("AX_Vegetationsmerkmal")]
 		[System.ComponentModel.Editor(typeof(SelectEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -433,7 +433,7 @@ namespace Ipa {
 		/// </summary>
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref m_art); gde = null;
+			CydaTo.Undef.Set(out m_art); gde = null;
 		}
 
 		[System.ComponentModel.Category("AX_Verband")]
@@ -490,8 +490,8 @@ namespace Ipa {
 		/// </summary>
 		public override void Init() {
 			base.Init();
-			CydaTo.Undef.Set(ref bdv); CydaTo.Undef.Set(ref adv); CydaTo.Undef.Set(ref edv); CydaTo.Undef.Set(ref azv);
-			CydaTo.Undef.Set(ref r_vt); CydaTo.Undef.Set(ref r_ha); CydaTo.Undef.Set(ref r_bza);
+			CydaTo.Undef.Set(out bdv); CydaTo.Undef.Set(out adv); CydaTo.Undef.Set(out edv); CydaTo.Undef.Set(out azv);
+			CydaTo.Undef.Set(out r_vt); CydaTo.Undef.Set(out r_ha); CydaTo.Undef.Set(out r_bza);
 		}
 
 		/// <summary>
@@ -499,7 +499,7 @@ namespace Ipa {
 		/// </summary>
 		public override void InitRel() {
 			base.InitRel();
-			CydaTo.Undef.Set(ref r_vt); CydaTo.Undef.Set(ref r_ha); CydaTo.Undef.Set(ref r_bza);
+			CydaTo.Undef.Set(out r_vt); CydaTo.Undef.Set(out r_ha); CydaTo.Undef.Set(out r_bza);
 		}
 
 		[System.ComponentModel.Category("AX_Vertretung")]
@@ -510,7 +510,7 @@ namespace Ipa {
 				return bdv;
 			} set {
 				if(value != null) bdv = (DateTime)value;
-				else CydaTo.Undef.Set(ref bdv);
+				else CydaTo.Undef.Set(out bdv);
 		}
 		}
 		[System.ComponentModel.Category("AX_Vertretung")]
@@ -523,7 +523,7 @@ namespace Ipa {
 				return edv;
 			} set {
 				if(value != null) edv = (DateTime)value;
-				else CydaTo.Undef.Set(ref edv);
+				else CydaTo.Undef.Set(out edv);
 		}
 		}
 		[System.ComponentModel.Category("AX_Vertretung")]
