@@ -64,13 +64,23 @@ namespace Ipa
                 iShutDownOpt = 0;
             }
 
+            if (WindowEnable && GlobalData.StartCode == AppStartCode.DeleteFile)
+            {
+                // Deletes the project's files and its entry in the recent list, as Datei › Löschen.
+                AxObjData.InitProj(GlobalData.ProjDir, GlobalData.ProjName);
+                Project.Delete();
+                WindowEnable = false;
+                iShutDownOpt = 0;
+            }
+
             if (WindowEnable)
             {
                 StartupUri = new System.Uri("IpaReaderMain.xaml", UriKind.Relative);
             }
             else
             {
-                // Exit code is 0 after an import, and 1 when either initialisation returned false.
+                // Exit code is 0 after an import or a deletion, and 1 when either initialisation
+                // returned false.
                 Shutdown(iShutDownOpt);
             }
         }

@@ -130,9 +130,10 @@ namespace Ipa
                     m_bytes = br.ReadBytes(byteLen);
                     GeomStruct.Crs = Encoding.Default.GetString(m_bytes, 0, byteLen);
                     // The header before the first record is a marker char, four doubles and a
-                    // length prefix; the stream position is tracked by hand so the loop below can
-                    // stop at the file length without querying the stream.
-                    pos = 261 + byteLen;
+                    // length prefix (1 + 32 + 4 bytes) and the crs text; the stream position is
+                    // tracked by hand so the loop below can stop at the file length without
+                    // querying the stream.
+                    pos = 37 + byteLen;
                     
                     // Each record is 'A', an Int32 length and that many bytes of XML text; a
                     // marker other than 'A' ends the read early and leaves the rest of the file

@@ -55,6 +55,7 @@ namespace Ipa
 				bEvent.MouseLeftButtonUp += gcaCanvas_MouseLeftButtonUp;
 				bEvent.MouseWheel += gcaCanvas_MouseWheel;
 				bEvent.MouseMove += gcaCanvas_MouseMove;
+				bEvent.MouseEnter += gcaCanvas_MouseEnter;
 
 				imgZoomIn.MouseLeftButtonDown += imgZoomIn_MouseLeftButtonDown;
 				imgZoomOut.MouseLeftButtonDown += imgZoomOut_MouseLeftButtonDown;

@@ -205,6 +205,10 @@ namespace Ipa
         else
           ProjectMenu.SetState( ProjectState.None );
       }
+
+      // The text protocol for a calling program runs while the window is open.
+      IpaComm.CommAction = ExecuteComm;
+      IpaComm.StartServer();
     } // Window_Loaded()
 
     /// --------------------
@@ -219,6 +223,8 @@ namespace Ipa
       // still has a normal size.
       UserData.SaveWindow( (int)this.WindowState, this.Left, this.Top, this.Width, this.Height );
       UserData.Close();
+
+      IpaComm.StopServer();
 
     } // Window_Closed()
 
@@ -619,6 +625,26 @@ namespace Ipa
     {
       FormMan.StartForm( IpaForm.FindObj, new object[] { } );
     } // miEditFind_Click()
+
+    /// --------------------
+    /// Toolbar: Datei › Öffnen…, the newest entry of Datei › Zuletzt geöffnet, Datei › Importieren…
+    /// 
+    private void btnFileOpen_Click( object sender, RoutedEventArgs e )
+    {
+      ProjectMenu.miOpen.RaiseEvent( new RoutedEventArgs( MenuItem.ClickEvent ) );
+    } // btnFileOpen_Click()
+
+    private void btnFileLast_Click( object sender, RoutedEventArgs e )
+    {
+      MenuItem mi = ProjectMenu.miLast.Items.OfType<MenuItem>().FirstOrDefault();
+      if( mi != null )
+        mi.RaiseEvent( new RoutedEventArgs( MenuItem.ClickEvent ) );
+    } // btnFileLast_Click()
+
+    private void btnFileImport_Click( object sender, RoutedEventArgs e )
+    {
+      ProjectMenu.miImport.RaiseEvent( new RoutedEventArgs( MenuItem.ClickEvent ) );
+    } // btnFileImport_Click()
 
     /// --------------------
     /// popmiContent_Opened()
