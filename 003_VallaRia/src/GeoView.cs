@@ -16,7 +16,7 @@ namespace VallaRia
         {
             double scale;
             Vector shift;
-            if (ZoomInStep(rect, out scale, out shift)) ZoomWithMap(scale, new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2), shift, map);
+            if (ZoomInStep(rect, out scale, out shift)) ZoomWithMap(scale, CenterOf(rect), shift, map);
         }
 
         public void ZoomOutByRect(Rect rect, GeoMap map)

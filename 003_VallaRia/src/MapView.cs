@@ -229,7 +229,7 @@ namespace VallaRia
             get { return new Point(RenderSize.Width / 2, RenderSize.Height / 2); }
         }
 
-        private static Point CenterOf(Rect rect)
+        protected static Point CenterOf(Rect rect)
         {
             return new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
         }
