@@ -67,7 +67,7 @@ namespace Ipa
 
             foreach (var item in m_tvAxObj.ContextMenu.Items)
             {
-                if (item is Menu menuItem)
+                if (item is MenuItem menuItem)
                 {
                     if (menuItem.Name == "popmiContentExpand")
                         menuItem.Click += popmiAxExpand_Click;
@@ -206,7 +206,7 @@ namespace Ipa
 
             foreach (var item in m_tvAxObj.ContextMenu.Items)
             {
-                if (item is Menu menuItem)
+                if (item is MenuItem menuItem)
                 {
                     if (menuItem.Name == "popmiContentExpand" ||
                         menuItem.Name == "popmiContentCollapse")
