@@ -11,7 +11,6 @@ namespace VallaRia
     /// </summary>
     public class ImageGraph
     {
-        private BitmapSource m_bitmap;
         private Rect m_rect;
         private ImageDrawing m_drawing;
 
@@ -22,12 +21,9 @@ namespace VallaRia
             bitmap.CacheOption = BitmapCacheOption.OnLoad;
             bitmap.UriSource = new Uri(Path.GetFullPath(file));
             bitmap.EndInit();
-            m_bitmap = bitmap;
             m_rect = new Rect(0, 0, bitmap.PixelWidth, bitmap.PixelHeight);
-            m_drawing = new ImageDrawing(m_bitmap, m_rect);
+            m_drawing = new ImageDrawing(bitmap, m_rect);
         }
-
-        public BitmapSource Bitmap { get { return m_bitmap; } }
 
         public Rect Rect { get { return m_rect; } }
 

@@ -61,8 +61,6 @@ namespace VallaRia
         /// </summary>
         protected abstract Point ToZoom(Geo2dPoint gp);
 
-        protected MapView View { get { return m_view; } }
-
         public Point Center { get { return m_center; } }
 
         public MatrixTransform Transform { get { return m_transform; } }
