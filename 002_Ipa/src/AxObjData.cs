@@ -415,6 +415,8 @@ namespace Ipa
                                 if (s == "boundedBy")
                                 {
                                     int n = 0;
+                                    double[] xs = { x1, x2 }, ys = { y1, y2 };
+                                    bool prevRect = hasRect;
                                     xeEnv = Alkis.ChildElement(xe, "Envelope");
                                     if (xeEnv != null)
                                     {
@@ -438,6 +440,13 @@ namespace Ipa
                                         // A box counts only when all four coordinates are above
                                         // zero, so a zero coordinate reports a missing range.
                                         hasRect = x1 > 0 && y1 > 0 && x2 > 0 && y2 > 0;
+                                        // The range covers the envelopes of all files read so far.
+                                        if (prevRect && hasRect)
+                                        {
+                                            xs = xs.Concat(new[] { x1, x2 }).ToArray();
+                                            ys = ys.Concat(new[] { y1, y2 }).ToArray();
+                                            x1 = xs.Min(); x2 = xs.Max(); y1 = ys.Min(); y2 = ys.Max();
+                                        }
                                     }
                                 }
                                 else if (s == "member" || s == "featureMember")

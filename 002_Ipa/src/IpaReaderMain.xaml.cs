@@ -187,7 +187,7 @@ namespace Ipa
       /// --------------------
       /// setup window
       /// 
-      SetupWindow( this.GetType() );
+      GlobalData.SetupWindow( this.GetType() );
       /// --------------------
 
       if( GlobalData.StartCode == AppStartCode.Open )
