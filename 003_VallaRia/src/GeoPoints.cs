@@ -207,7 +207,7 @@ namespace VallaRia
             if (m_singleSelect != null) RedrawPoint(m_singleSelect);
         }
 
-        public VisualElement SelectSingle(Point pt)
+        public VisualElement SelectSingle(Point pt, bool keep = false)
         {
             double dx, dy;
             double dist;
@@ -238,8 +238,8 @@ namespace VallaRia
             if (veTemp != null)
             {
                 // Clicking the already selected point leaves it unselected, since UnselectSingle
-                // ran above, but ShowPkz is still raised for it.
-                if (veTemp != veOld)
+                // ran above, but ShowPkz is still raised for it; with keep it is selected again.
+                if (veTemp != veOld || keep)
                 {
                     veTemp.Selected = true;
                     m_singleSelect = veTemp;

@@ -372,7 +372,8 @@ namespace VallaRia
             else if (m_map.Selecting)
             {
                 m_map.RefMove(currentPoint);
-                m_geoPoints.SelectSingle(currentPoint);
+                // The point under the mouse stays selected, so the click can link it.
+                m_geoPoints.SelectSingle(currentPoint, true);
             }
             else if (m_zoom.IsInsideHandle(currentPoint))
             {
