@@ -701,8 +701,7 @@ namespace Ipa
 		#region ACCESSORS
 		public void Init()
 		{
-			// The double field is set through an out overload, unlike the string fields, which use
-			// ref.
+			// Every field, the double as well as the strings, gets its undefined marker through out.
 			Undef.Set(out mst);
 			Undef.Set(out fag);
 			Undef.Set(out amd);

@@ -55,8 +55,7 @@ namespace Ipa
 
             //- Attribute -
             Undef.Set(out snr);
-            // dpr is an int, so undefined is kept as a marker value set through out rather than as
-            // null.
+            // dpr is an int, so undefined is kept as a marker value rather than as null.
             Undef.Set(out dpr);
             Undef.Set(out m_art);
             //- Relationen -

@@ -63,8 +63,8 @@ namespace Ipa
             
             //- Attribute -
             Undef.Set(out snr);
-            // The int and double fields are set through out to their undefined markers, since they
-            // cannot hold null.
+            // The int and double fields are set to their undefined markers, since they cannot hold
+            // null.
             Undef.Set(out dpr);
             Undef.Set(out m_art);
             //- Relationen -

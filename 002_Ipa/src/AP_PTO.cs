@@ -62,8 +62,8 @@ namespace Ipa
             
             //- Attribute -
             Undef.Set(out snr);
-            // The int and double fields take their undefined markers through out, since they
-            // cannot hold null.
+            // The int and double fields take their undefined markers, since they cannot hold
+            // null.
             Undef.Set(out dpr);
             Undef.Set(out m_art);
             //- Relationen -

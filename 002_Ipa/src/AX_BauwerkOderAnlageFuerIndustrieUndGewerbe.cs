@@ -32,8 +32,7 @@ namespace Ipa
 			base.Init();
 			Undef.Set(out bwf);
 			Undef.Set(out nam);
-			// The height is a double, so Undef.Set takes it by out, not by ref, to put the marker
-			// into it.
+			// The height is a double, so Undef.Set puts a marker value into it.
 			Undef.Set(out hho);
 			Undef.Set(out zus);
 		}

@@ -82,7 +82,7 @@ public class AX_Bodenschaetzung: TA_MultiSurfaceComponent
 		Undef.Set (out we1);
 		Undef.Set (out we2);
 		Undef.Set (out son);
-		// An out overload is used because the int marker is assigned, not checked.
+		// The int, like the other fields, is assigned its marker, not checked.
 		Undef.Set (out jah);
 		daq=null;
 	}

@@ -45,7 +45,7 @@ namespace Ipa
       // The editor shows null for the undefined marker, and assigning null stores the marker
       // again, so null and undefined mean the same here.
       get { if (Undef.Is(afl)) return null; return afl; }
-      // Double and Int32 use the out overload of Undef.Set, while DateTime uses ref.
+      // Double, Int32 and DateTime all use the out overloads of Undef.Set.
       set { if (value == null) Undef.Set(out afl); else afl = (Double)value; }
     }
     Double afl;

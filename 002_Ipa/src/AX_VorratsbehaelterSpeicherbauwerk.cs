@@ -33,7 +33,7 @@ namespace Ipa
             base.Init();
             Undef.Set(out bwf);
             Undef.Set(out nam);
-            // The double uses the out overload of Set, the strings the ref one.
+            // The double and the strings all use the out overloads of Set.
             Undef.Set(out hho);
             Undef.Set(out spe);
             Undef.Set(out ofl);

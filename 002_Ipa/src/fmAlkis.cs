@@ -179,8 +179,8 @@ namespace Ipa {
 		}
 
 		/// <summary>
-		/// Puts every attribute and the relation in its undefined state. hho is a double and is set
-		/// through an out parameter, unlike the strings.
+		/// Puts every attribute and the relation in its undefined state. hho is a double and, like
+		/// the strings, is set through an out parameter.
 		/// </summary>
 		public override void Init() {
 			base.Init();

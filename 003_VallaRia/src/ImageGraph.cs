@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Media;
@@ -16,11 +15,7 @@ namespace VallaRia
 
         public ImageGraph(string file)
         {
-            BitmapImage bitmap = new BitmapImage();
-            bitmap.BeginInit();
-            bitmap.CacheOption = BitmapCacheOption.OnLoad;
-            bitmap.UriSource = new Uri(Path.GetFullPath(file));
-            bitmap.EndInit();
+            BitmapImage bitmap = TransImage.LoadFromFile(Path.GetFullPath(file));
             m_rect = new Rect(0, 0, bitmap.PixelWidth, bitmap.PixelHeight);
             m_drawing = new ImageDrawing(bitmap, m_rect);
         }

@@ -11,16 +11,6 @@ namespace ADOX
 	/// COM interop declarations for the ADOX catalog library; GUIDs and DispIds must match the
 	/// registered type library exactly, or calls fail at run time.
 	/// </summary>
-	/// <summary>
-	/// Base of the ADOX collections; none of its members is called here.
-	/// </summary>
-	[Guid("00000512-0000-0010-8000-00AA006D2EA4")]
-	[TypeIdentifier]
-	[ComImport]
-	public interface _Collection
-	{
-	}
-
 	[Guid("00000611-0000-0010-8000-00AA006D2EA4")]
 	[DefaultMember("Item")]
 	[TypeIdentifier]
@@ -34,6 +24,16 @@ namespace ADOX
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610809345)]
 		void Append([In] [MarshalAs(UnmanagedType.Struct)] object Item);
+	}
+
+	/// <summary>
+	/// Base of the ADOX collections; none of its members is called here.
+	/// </summary>
+	[Guid("00000512-0000-0010-8000-00AA006D2EA4")]
+	[TypeIdentifier]
+	[ComImport]
+	public interface _Collection
+	{
 	}
 
 	[Guid("00000504-0000-0010-8000-00AA006D2EA4")]
