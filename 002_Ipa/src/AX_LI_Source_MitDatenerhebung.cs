@@ -59,11 +59,11 @@ namespace Ipa
 
             if (!Undef.Is(des))
             {
-                // Written as a Gco CharacterString with its own namespace declaration, not as a
-                // description element, so the output shape differs from what FromXml reads.
+                // Written as a Gco CharacterString with its own namespace declaration, inside a
+                // description element, matching what FromXml reads.
                 XElement xCC = Gco.Element("CharacterString", des);
                 xCC.Add(Gco.NsAttribute);
-                xe.Add(xCC);
+                xe.Add(Gmd.Element("description", xCC));
             }
 
             xe = Gmd.Element(strParent, xe);
