@@ -62,7 +62,7 @@ namespace Ipa
                 // Emitted as a Gco CharacterString carrying the Gco namespace declaration.
                 XElement xCC = Gco.Element("CharacterString", des);
                 xCC.Add(Gco.NsAttribute);
-                xe.Add(xCC);
+                xe.Add(Gmd.Element("description", xCC));
             }
 
             xe = Gmd.Element(strParent, xe);
