@@ -72,8 +72,8 @@ namespace Ipa
 
         public XElement ToXml(string strParent)
         {
-            // Unlike the other types, this element is created without the Alkis helper.
-            XElement xe = new XElement("AX_Nutzung_Gebaeude");
+            // The element is created with the Alkis helper, like its children.
+            XElement xe = Alkis.Element("AX_Nutzung_Gebaeude");
 
             if (!Undef.Is(ant))
             {
