@@ -124,7 +124,7 @@ namespace Ipa
 
     public static string    BoolToStr( bool x )
       {
-      return x.ToString();
+      return x ? "true" : "false";
       }
 
     public static bool      StrToBool( string x )
