@@ -134,7 +134,7 @@ namespace Ipa
 
                 if (son != "")
                 {
-                    txt += "\n" + son;
+                    txt += "\n" + SON(son);
 
                     if (son == "3000" || son == "4000")
                     {
@@ -394,12 +394,11 @@ namespace Ipa
                             // code make Add throw.
                             m_currSel.Add(xe.Name.LocalName.Substring(1, 4), xe.Value);
                         }
-                        // m_currId changes only when a selection was found. A failed lookup is
-                        // therefore retried from the XML on every call.
-                        m_currId = id;
-                        m_sels.Add(m_currId, m_currSel);
+                        m_sels.Add(id, m_currSel);
                     }
                 }
+                // m_currId always names the selection in m_currSel, also after a failed lookup.
+                m_currId = id;
             }
 
             // This guard covers both a missing cache entry and a missing XML element.
