@@ -240,14 +240,14 @@ namespace Ipa
         }
 
         /// <summary>
-        /// Matches the type name ending in "Int32]", as printed for Nullable&lt;Int32&gt;. A plain
-        /// int prints as "System.Int32" and is returned as a string, so SetValue would fail for it.
+        /// Matches the type name ending in "Int32]", as printed for Nullable&lt;Int32&gt;, and a plain
+        /// int, which prints as "System.Int32". Other types are returned as a string.
         /// int.Parse throws on an empty or non-numeric Value.
         /// </summary>
         static object Convert(Type type, string value)
         {
             string sType = type.ToString();
-            if (sType.EndsWith("Int32]"))
+            if (sType.EndsWith("Int32]") || sType == "System.Int32")
             {
                 return int.Parse(value);
             }
