@@ -33,7 +33,7 @@ namespace Ipa
         #region Member
         /// <summary>
         /// Static and keyed by class name, so it is shared by every IpDataStruct; Add throws on a
-        /// duplicate name, including when the definition is loaded a second time.
+        /// duplicate name within one load of the definition.
         /// </summary>
         private static Dictionary<string, AxDefItem> m_AxDefs = new Dictionary<string, AxDefItem>();
         private static Dictionary<string, string> m_PointDefs = new Dictionary<string, string>();
@@ -102,6 +102,7 @@ namespace Ipa
 
             m_xdAxDef = XDocument.Load(GlobalData.AlkisDefFile);
             m_tvAxObj.Items.Clear();
+            m_AxDefs.Clear();
             SetupAlkisTreeDef(null, m_xdAxDef.Root, 0);
 
             tviAll.Header = "Alle";
