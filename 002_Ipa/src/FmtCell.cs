@@ -129,9 +129,9 @@ namespace Ipa
                     tmp = tmp.TrimStart();
                     pos = pos + (len - tmp.Length);
                     n = tmp.IndexOf(m_delimiter);
-                    // n > 0 means a delimiter straight after the trimmed start is not treated as a
-                    // split, so the whole remainder is taken.
-                    if (n > 0)
+                    // A delimiter straight after the trimmed start marks an empty field; with no
+                    // delimiter the whole remainder is taken.
+                    if (n >= 0)
                     {
                         s = tmp.Substring(0, n);
                     }
