@@ -86,6 +86,7 @@ namespace Ipa
         void ReplaceExecute(object sender, ExecutedRoutedEventArgs e)
         {
             m_figure.Segments.Clear();
+            m_selCurve = SelectCurve;
 
             // The found point joins these two segments; either may be null at a curve end.
             m_priorSegment = m_grView.FoundPt.PriorSegment;
@@ -128,6 +129,7 @@ namespace Ipa
         {
             if (IpaMessage.ConfirmOkCancel("Wollen Sie den Punkt wirklich löschen?"))
             {
+                m_selCurve = SelectCurve;
                 m_priorSegment = m_grView.FoundPt.PriorSegment;
                 m_nextSegment = m_grView.FoundPt.NextSegment;
                 // DeleteNode needs both segments, so deleting the first or last point of an open
