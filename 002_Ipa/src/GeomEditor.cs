@@ -292,7 +292,11 @@ namespace Ipa
 
         static void m_tvSegment_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // m_currGeom is read before the enable check, so this throws while no type is chosen.
+            // Nothing to do while no type is chosen, since m_currGeom is null then.
+            if (m_currGeom == null)
+            {
+                return;
+            }
             IpGeomState state = m_currGeom.State;
 
             if (m_eventEnabled)
