@@ -118,6 +118,7 @@ namespace Ipa
             // Append edits at the last segment; the next segment is kept so a closing point that
             // matches its start can finish the append.
             m_selCurve = SelectCurve;
+            m_selCurveCol = m_selCurve.Parent;
             m_currentSegment = m_selCurve.LastSegment();
             m_nextSegment = m_selCurveCol.NextSegment(m_currentSegment);
             HideSelect();
@@ -132,6 +133,7 @@ namespace Ipa
             if (SelectSegment != null)
             {
                 m_selCurve = SelectCurve;
+                m_selCurveCol = m_selCurve.Parent;
                 m_currentSegment = SelectSegment;
                 m_nextSegment = m_selCurveCol.NextSegment(m_currentSegment);
                 HideSelect();
