@@ -36,7 +36,7 @@ namespace Ipa
             bitmap = new BitmapImage();
             bitmap.BeginInit();
             bitmap.CacheOption  = BitmapCacheOption.OnLoad;
-            bitmap.UriSource    = new Uri(file, UriKind.Relative);
+            bitmap.UriSource    = new Uri(System.IO.Path.GetFullPath(file), UriKind.Absolute);
             bitmap.EndInit();
 
             // Zero angle keeps the loaded bitmap as is; any other value goes through RotateImage
@@ -90,8 +90,8 @@ namespace Ipa
             rec.X = pt.X;
             rec.Y = pt.Y;
             scale = trans.Matrix.M11;
-            rec.Width = m_imgSource.PixelWidth * scale;
-            rec.Height = m_imgSource.PixelHeight * scale;
+            rec.Width = m_imgSource.PixelWidth * m_scale * scale;
+            rec.Height = m_imgSource.PixelHeight * m_scale * scale;
             m_drawMap.Rect = rec;
         }
         /// <summary>
