@@ -79,7 +79,7 @@ namespace Ipa
         public virtual XElement ToXml(string strParent)
         {
             XElement xelPoint = new XElement(Gml.ns + strParent);
-            foreach (Gml_Curve curve in curveMembers) {
+            foreach (Gml_Curve curve in CurveMembers) {
                 xelPoint.Add(curve.ToXml("curveMember"));
             }
             return xelPoint;
@@ -154,7 +154,7 @@ namespace Ipa
         public bool FindPoint(Point p0, double r0, ref FoundPoint found)
         {
             bool bFind = false;
-            for (int i = 0; i < curveMembers.Count; i++) {
+            for (int i = 0; i < CurveMembers.Count; i++) {
                 if( curveMembers[i].FindPoint(p0, r0, ref found) ) {
                     bFind = true;
                     // The hit was a start point, so the segment before it sits at the end of the
@@ -288,7 +288,7 @@ namespace Ipa
                 if (figure == null) {
                     int index = 0;
                     figure = new PathFigure();
-                    foreach (Gml_Curve curve in curveMembers) {
+                    foreach (Gml_Curve curve in CurveMembers) {
                         // Only the first curve supplies the start point. The following curves are
                         // expected to continue from where the previous one ended.
                         if (index == 0) {
