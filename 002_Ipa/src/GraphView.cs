@@ -241,9 +241,10 @@ namespace Ipa
             {
                 if (m_blockPoint.Items.Count > 0)
                 {
-                    // Unlike the AxObj and Curve branches, this one does not check
+                    // Like the AxObj and Curve branches, this one checks
                     // GetFirstGraphWithBounds for null.
-                    rect = m_blockPoint.GetFirstGraphWithBounds().Bounds;
+                    graph = m_blockPoint.GetFirstGraphWithBounds();
+                    rect = graph != null ? graph.Bounds : Rect.Empty;
                     if (!rect.IsEmpty)
                     {
                         ext = new Rect(rect.TopLeft, new Size(rect.Width, rect.Height));
@@ -252,7 +253,8 @@ namespace Ipa
                 }
                 else if (m_blockImage.Items.Count > 0)
                 {
-                    rect = m_blockImage.GetFirstGraphWithBounds().Bounds;
+                    graph = m_blockImage.GetFirstGraphWithBounds();
+                    rect = graph != null ? graph.Bounds : Rect.Empty;
                     if (!rect.IsEmpty)
                     {
                         ext = new Rect(rect.TopLeft, new Size(rect.Width, rect.Height));
@@ -507,13 +509,13 @@ namespace Ipa
         }
 
         /// <summary>
-        /// ratio runs from 0 to 1 across min to max scale. Dividing by the current GraphData.Scale
+        /// ratio runs from 0 to 1 across min to max scale. Dividing by the current matrix M11
         /// turns the absolute target into a relative factor for ScaleBy.
         /// </summary>
         public void Scale(double ratio)
         {
             double wScale = m_minScale + (m_maxScale - m_minScale) * ratio;
-            wScale /= GraphData.Scale;
+            wScale /= m_transform.Matrix.M11;
             ScaleBy(wScale);
         }
 
