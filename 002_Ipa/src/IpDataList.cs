@@ -234,7 +234,11 @@ namespace Ipa
 
         private void m_lvObjs_popmi_Graph_Click(object sender, RoutedEventArgs e)
         {
-            ShowAxObjGraph(m_lvObjs.SelectedItem as AxItem);
+            AxItem aiSel = m_lvObjs.SelectedItem as AxItem;
+            if (aiSel != null)
+            {
+                ShowAxObjGraph(aiSel);
+            }
         }
 
         private void m_lvObjs_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
