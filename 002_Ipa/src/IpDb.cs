@@ -35,15 +35,21 @@ namespace Ipa
 
 		/// <summary>
 		/// The whole DataSet is cleared on each call, so tables returned earlier are emptied too.
-		/// If Fill throws, the connection is left open.
+		/// If Fill throws, the connection is still closed.
 		/// </summary>
 		public DataTable GetTable(string strSelect, string tableName)
 		{
 			m_dataset.Clear();
 			m_conn.Open();
-			m_command.CommandText = strSelect;
-			m_adapter.Fill(m_dataset, tableName);
-			m_conn.Close();
+			try
+			{
+				m_command.CommandText = strSelect;
+				m_adapter.Fill(m_dataset, tableName);
+			}
+			finally
+			{
+				m_conn.Close();
+			}
 			return m_dataset.Tables[tableName];
 		}
 
