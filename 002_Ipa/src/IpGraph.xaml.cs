@@ -231,7 +231,7 @@ namespace Ipa
 					{
 						// The thumb's Top follows the pointer's Y in the grid; m_mouseMoving is
 						// only true if the thumb moved by more than half a pixel.
-						m_mouseMoving = Scale(currentPoint.Y);
+						m_mouseMoving |= Scale(currentPoint.Y);
 						startPoint = currentPoint;
 						e.Handled = true;
 					}
