@@ -88,7 +88,7 @@ namespace Ipa
 				{
 					m_Table.Rows.Add(curr_Row);
 				}
-				else if (curr_Row.RowState == DataRowState.Modified)
+				else if (curr_Row.HasVersion(DataRowVersion.Proposed))
 				{
 					curr_Row.EndEdit();
 				}
@@ -99,7 +99,7 @@ namespace Ipa
 		{
 			if (curr_Row != null)
 			{
-				if (curr_Row.RowState == DataRowState.Modified)
+				if (curr_Row.HasVersion(DataRowVersion.Proposed))
 				{
 					curr_Row.CancelEdit();
 				}
