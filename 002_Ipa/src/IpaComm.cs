@@ -105,8 +105,8 @@ namespace Ipa {
                         a = s;
                         v = "";
                     }
-                    // A repeated attribute name in one line throws ArgumentException from Add.
-                    m_attrs.Add(a, v);
+                    // A repeated attribute name in one line keeps the last value.
+                    m_attrs[a] = v;
                     if (i == 1) {
                         attrName = a;
                         attrValue = v;
@@ -122,6 +122,12 @@ namespace Ipa {
         public static void ProcessMsg(Socket socket, string msg) {
             string action, attrName, attrValue;
 
+            int k = msg.IndexOf("\r\n");
+            if (k >= 0 && k + 2 < msg.Length) {
+                ProcessMsg(socket, msg.Substring(0, k + 2));
+                ProcessMsg(socket, msg.Substring(k + 2));
+                return;
+            }
             action = ResolveLine(msg, out attrName, out attrValue);
             if (action == "System" && attrName == "HWND") {
                 // A value that is not an integer throws FormatException.
@@ -189,8 +195,7 @@ namespace Ipa {
         public TcpServer() {
             m_started = false;
             m_connected = false;
-            // This buffer is shared by receive and send. One read is capped at 2048 bytes, and
-            // SendMsg also needs the encoded message to fit.
+            // This buffer is used by receive. One read is capped at 2048 bytes.
             m_buff = new byte[2048];
 
             m_dispatcher = Application.Current.MainWindow.Dispatcher;
@@ -272,9 +277,9 @@ namespace Ipa {
             int readByte;
             string msg = "";
 
-            // Available is used as the count, so a count above 2048 would go past the buffer size.
+            // Available is used as the count, capped at the buffer size.
             // Messages split across reads are not joined.
-            readByte = m_sock.Receive(m_buff, count, SocketFlags.None);
+            readByte = m_sock.Receive(m_buff, Math.Min(count, m_buff.Length), SocketFlags.None);
             if (readByte > 0) {
                 msg = Encoding.Default.GetString(m_buff, 0, readByte);
                 if (OnListen != null) {
@@ -285,8 +290,8 @@ namespace Ipa {
         }
         public void SendMsg(string msg) {
             // Encoding.Default is the system ANSI code page and must match the client's decoding.
-            int n = System.Text.Encoding.Default.GetBytes(msg, 0, msg.Length, m_buff, 0);
-            m_sock.Send(m_buff, 0, n, System.Net.Sockets.SocketFlags.None);
+            byte[] data = System.Text.Encoding.Default.GetBytes(msg);
+            m_sock.Send(data, 0, data.Length, System.Net.Sockets.SocketFlags.None);
         }
         public void SendData(byte[] data, int length) {
             m_sock.Send(data, 0, length, SocketFlags.None);
