@@ -68,8 +68,9 @@ namespace Ipa
         /// <param name="lvMsg">ListView-Control für die Meldungen</param>
         public static void SetControls(Grid grid, TabControl tacInfo, ListView lvMsg, params TextBlock[] tbls)
         {
-            // Only the status blocks are stored here. m_grid, m_tacInfo and m_lvMsg are not
-            // assigned in SetControls, so the methods that use them need those fields set.
+            m_grid = grid;
+            m_tacInfo = tacInfo;
+            m_lvMsg = lvMsg;
             m_tblStbs = tbls;
             ClearStatus();
         }
