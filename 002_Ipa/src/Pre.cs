@@ -380,18 +380,12 @@ namespace Ipa
 			Attr = "FKT";
 			PPO("3407");
 
+			Attr = "AGT";
 			if (agt == "4010")
 			{
 				TPO("4140", "(Torfstich)");
 			}
-			else
-			{
-				PPO("4140", "(" + AGT(agt) + ")");
-			}
-
-			Attr = "AGT";
-			PPO("3407");
-			if (agt != "")
+			else if (agt != "")
 			{
 				TPO("4140", "(" + AGT(agt) + ")");
 			}
