@@ -259,7 +259,7 @@ namespace Ipa
                 }
                 else if (bkt == "1201")
                 {
-                    PPO("3554");
+                    PPO("3354");
                 }
                 else if (bkt == "1202")
                 {
