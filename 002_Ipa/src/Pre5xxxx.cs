@@ -134,7 +134,7 @@ namespace Ipa
           txt += "\n(zersört)";
         TPO("4070", txt);
       }
-      else if (bwf == "1002" && bwf == "1009" && bwf == "1012" && bwf == "9998")
+      else if (bwf == "1002" || bwf == "1009" || bwf == "1012" || bwf == "9998")
       {
         if (zus == "2100") // ausser Betrieb
           txt += "(außer Betrieb)";
