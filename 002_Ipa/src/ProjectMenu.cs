@@ -106,6 +106,11 @@ namespace Ipa
             miClose.IsEnabled = false;
             miPrint.IsEnabled = false;
             miFind.IsEnabled = false;
+            miOpen.Visibility = Visibility.Visible;
+            miLast.Visibility = Visibility.Visible;
+            miImport.Visibility = Visibility.Visible;
+            miDelete.Visibility = Visibility.Visible;
+            miClose.Visibility = Visibility.Visible;
 
             switch (state)
             {
@@ -123,8 +128,8 @@ namespace Ipa
                     miFind.IsEnabled = true;
                     break;
 
-                // Show mode collapses the file items, but no other state sets Visibility back to
-                // visible. After Show, switching to None or Open leaves them hidden.
+                // Show mode collapses the file items; every call first sets them visible again,
+                // so switching to None or Open after Show shows them.
                 case ProjectState.Show:
                     miOpen.Visibility = viHideState;
                     miLast.Visibility = viHideState;
@@ -142,6 +147,9 @@ namespace Ipa
             if (state == ProjectState.Show)
                 foreach (var mi in miFile.Items.OfType<Separator>())
                     mi.Visibility = viHideState;
+            else
+                foreach (var mi in miFile.Items.OfType<Separator>())
+                    mi.Visibility = Visibility.Visible;
         }
     }
 }
