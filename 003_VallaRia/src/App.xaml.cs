@@ -199,6 +199,10 @@ namespace VallaRia
                     {
                         lxml.Read();
                     }
+                    else
+                    {
+                        bRet = false;
+                    }
                     // Close is called whether or not Open succeeded.
                     lxml.Close();
 
@@ -245,6 +249,10 @@ namespace VallaRia
                         {
                             lxml.Read();
                         }
+                        else
+                        {
+                            bRet = false;
+                        }
 
                         lxml.Close();
                     }
@@ -262,6 +270,10 @@ namespace VallaRia
                         if (lxml.Open(pars[nAdcs], pars[nAdcs + 1]))
                         {
                             lxml.Read();
+                        }
+                        else
+                        {
+                            bRet = false;
                         }
 
                         lxml.Close();
