@@ -541,8 +541,10 @@ namespace VallaRia {
       while (!tbl.Eof) {
         pt0 = FindPoint(tbl.GetStr("pkz_AnfKon0"), tbl.GetStr("pkz_AnfKon1"), tbl.GetStr("pkz_AnfKon2"));
         pt1 = FindPoint(tbl.GetStr("pkz_EndKon0"), tbl.GetStr("pkz_EndKon1"), tbl.GetStr("pkz_EndKon2"));
-        // FindPoint returns null for an unknown point, so both end points must have been loaded.
-        AddAlignedDimension(pt0.VertexId, pt1.VertexId, objType);
+        // FindPoint returns null for an unknown point, and such a row is skipped.
+        if (pt0 != null && pt1 != null) {
+          AddAlignedDimension(pt0.VertexId, pt1.VertexId, objType);
+        }
         tbl.Next();
       }
     }
@@ -753,7 +755,9 @@ namespace VallaRia {
           while (!kMass.Eof) {
             rpt0 = FindPoint(kMass.GetStr("pkz_Obs10"), kMass.GetStr("pkz_Obs11"), kMass.GetStr("pkz_Obs12"));
             rpt1 = FindPoint(kMass.GetStr("pkz_Obs20"), kMass.GetStr("pkz_Obs21"), kMass.GetStr("pkz_Obs22"));
-            AddAlignedDimension(rpt0.VertexId, rpt1.VertexId, lineTypeSt);
+            if (rpt0 != null && rpt1 != null) {
+              AddAlignedDimension(rpt0.VertexId, rpt1.VertexId, lineTypeSt);
+            }
             kMass.Next();
           }
         }
