@@ -282,7 +282,8 @@ namespace VallaRia
                     }
 
                 }
-                else if (m_view.State == GraphState.RectZoomIn || m_view.State == GraphState.RectZoomOut)
+                else if (m_view.State == GraphState.RectZoomIn || m_view.State == GraphState.RectZoomOut
+                    || m_view.State == GraphState.AreaSelect)
                 {
                     m_view.Select.AddPoint(startPoint);
                 }
