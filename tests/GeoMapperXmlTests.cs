@@ -89,7 +89,7 @@ namespace Tests
                     "3_KatStatus.dat", "Lfd\n1\n",
                     "3_KatGroup.dat", "Lfd;PLfd;Typ\n1;1;OT\n2;1;ST\n3;9;OT\n",
                     "3_ObsDiff.dat", "PLfd;Be;pkz_Obs10;pkz_Obs11;pkz_Obs12;pkz_Obs20;pkz_Obs21;pkz_Obs22;y0;x0\n" +
-                        "1;x;;;1;;;;0;0\n1;x;;;2;;;;0;\n1;;;;3;;;;5;25\n2;;;;1;;;3;;\n");
+                        "1;x;;;1;;;;0;0\n1;x;;;2;;;;0;\n1;;;;3;;;;5;25\n2;;;;1;;;3;;\n2;;;;1;;;9;;\n");
 
                 var blIds = objects.Element("BaselineDimensions").Elements().Single()
                     .Element("BaselinePointList").Elements().Select(e => (string)e).ToList();
@@ -99,6 +99,7 @@ namespace Tests
                 Assert.Equal(("0.000", "0.000", "30.000", "40.000"), ((string)start.Element("East"), (string)start.Element("North"),
                     (string)end.Element("East"), (string)end.Element("North")));
 
+                // The control distance to point 9, which no coordinate file holds, is left out.
                 XElement aligned = objects.Element("AlignedDimensions").Elements().Single();
                 Assert.Equal((VertexOfPoint(objects, "", "1"), VertexOfPoint(objects, "", "3"), "Kontrollmass"),
                     ((string)aligned.Element("StartVertexId"), (string)aligned.Element("EndVertexId"), (string)aligned.Element("ObjectType")));

@@ -110,6 +110,15 @@ namespace Tests
 
             preSig.Init(41001, members[7]);
             Assert.Equal("2515;1401", preSig.GetSn());
+
+            // A Flur gets its designation, a building work its state.
+            string text;
+            preSig.Init(73008, XElement.Parse("<AX_GemarkungsteilFlur><bezeichnung>3</bezeichnung></AX_GemarkungsteilFlur>"));
+            preSig.SetPre();
+            Assert.Equal(("4200", "Flur 3"), (preSig.GetTPO("BEZ", out text), text));
+            preSig.Init(51001, XElement.Parse("<AX_Turm><bauwerksfunktion>1002</bauwerksfunktion><zustand>2100</zustand></AX_Turm>"));
+            preSig.SetPre();
+            Assert.Equal(("4070", "(außer Betrieb)"), (preSig.GetTPO("BWF_ZUS", out text), text));
         }
 
         [Fact]

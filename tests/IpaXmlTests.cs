@@ -36,5 +36,17 @@ namespace Tests
             again.FromXml(XElement.Parse(written.ToString()));
             Assert.Equal((person.hat, person.istTeilVon, person.nachnameOderFirma), (again.hat, again.istTeilVon, again.nachnameOderFirma));
         }
+
+        [Fact]
+        public void PointQualityReadsBackItsFlagAndSourceDescription()
+        {
+            var quality = new AX_DQPunktort();
+            quality.lagezuverlaessigkeit = true;
+            quality.herkunft.source.description = "Vermessung";
+            XElement written = quality.ToXml("qualitaetsangaben");
+
+            var again = new AX_DQPunktort(XElement.Parse(written.ToString()));
+            Assert.Equal(((bool?)true, "Vermessung"), (again.lagezuverlaessigkeit, again.herkunft.source.description));
+        }
     }
 }
