@@ -30,19 +30,16 @@ namespace Ipa
 
     public static XElement          Element( string localName, string value )
       {
-      XName na = ns + localName;
       return new XElement( ns + localName, value );
       }
 
     public static XElement          Element( string localName, int value )
       {
-      XName na = ns + localName;
       return new XElement( ns + localName, value );
       }
 
     public static XElement          Element( string localName, XElement child )
       {
-      XName na = ns + localName;
       return new XElement( ns + localName, child );
       }
 

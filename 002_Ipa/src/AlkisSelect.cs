@@ -83,7 +83,6 @@ namespace Ipa {
 		}
 		
 		public void LoadData(string selObj, string selObjBase, string selAttr) {
-			int posYOk;
 			int posY;
 			int maxHeight = 505;
 			laObj.Text = "Objekt:    " + selObj;

@@ -389,7 +389,7 @@ namespace Ipa
                     bool done = false;
 
                     int axNo;
-                    XElement xeFile, xeMem, xeEnv;
+                    XElement xeFile, xeEnv;
                     string s;
 
                     long nAx = 0;

@@ -105,7 +105,7 @@ namespace Ipa
             double  Wp      = source.PixelWidth;
             double  Hp      = source.PixelHeight;
             double Wn, Hn;
-            double x0, y0, x1, y1, x, y;
+            double x0, y0, x1, y1;
 
             // Length of one pixel in bytes.
             var bytesPerPixel   = (source.Format.BitsPerPixel + 7) / 8;

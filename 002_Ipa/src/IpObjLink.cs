@@ -40,7 +40,7 @@ namespace Ipa {
             string attr, v, rest;
 
             // root AX_Shape - AX_Objekt
-            TreeViewItem root0, root, rel, atv;
+            TreeViewItem root0, rel, atv;
             root0 = new TreeViewItem();
             root0.Header = m_aaObj;
             root0.Tag = new NodeAttr(IpDataType.AxObj, 1, null);

@@ -21,8 +21,8 @@ namespace Ipa {
         }
         public void Init(XElement xePre) {
             string nn;
-            PPO_Data ppo, ppo1 = null, ppo2 = null;
-            PTO_Data pto, pto1 = null, pto2 = null;
+            PPO_Data ppo, ppo1 = null;
+            PTO_Data pto, pto2 = null;
 
             m_brush = null;
             m_pen = null;
