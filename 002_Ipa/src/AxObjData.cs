@@ -936,7 +936,7 @@ namespace Ipa
             }
             x += R0.X;
             y += R0.Y;
-            return new Rect(x, y, (double)k, (double)k);   // quadratic rectangle
+            return new Rect(x, y, k, k);   // quadratic rectangle
         }
 
         //--- diagonale of any rectangle

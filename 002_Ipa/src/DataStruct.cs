@@ -165,7 +165,7 @@ namespace Ipa
         /// </summary>
         public static void CollectAxDefs(TreeViewItem item)
         {
-            if ((int)item.Tag == 3)
+            if ((int)item.Tag == (int)NodeType.Obj)
             { // firstAttribute ist der Name der AX-Objektart
                 m_AxDefs.Add(item.Header.ToString(), new AxDefItem(item));
             }
@@ -219,7 +219,7 @@ namespace Ipa
                         TreeViewItem tviSel = m_tvAxObj.SelectedItem as TreeViewItem;
                         // Safe to cast only after the null check; "New" is enabled just on object
                         // class nodes.
-                        menuItem.IsEnabled = ((enable) && (int)tviSel.Tag == 3);
+                        menuItem.IsEnabled = ((enable) && (int)tviSel.Tag == (int)NodeType.Obj);
                     }
                 }
             }

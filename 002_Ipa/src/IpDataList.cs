@@ -120,7 +120,7 @@ namespace Ipa
 
             // Tag holds the tree depth from SetupAlkisTreeDef, and only depth 3 nodes are object
             // classes; other levels leave the list empty and return 0.
-            if ((int) tviSel.Tag == 3) // AX-Klasse ist angewählt
+            if ((int) tviSel.Tag == (int)NodeType.Obj) // AX-Klasse ist angewählt
             {
                 IpDataStruct.CollectAxObjs(tviSel, m_items, m_grView);
                 m_lvObjs.ItemsSource = m_items;
