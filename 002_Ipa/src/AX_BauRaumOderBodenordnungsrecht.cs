@@ -324,8 +324,8 @@ namespace Ipa
                 xeParent.Add(Alkis.Element("name", nam));
             if (!Undef.Is(bez))
                 xeParent.Add(Alkis.Element("bezeichnung", bez));
-            // Written only when true, so a false value read from XML is not saved back, unlike the
-            // date fields, which are written whenever defined.
+            // Written only when true. False is also the undefined flag, so an object without the
+            // element reads back the same.
             if (vor)
                 xeParent.Add(Alkis.Element("veraenderungOhneRuecksprache", Alkis.BoolToStr(vor)));
             // A date field is written only when defined, so an undefined date leaves no element in

@@ -634,8 +634,7 @@ namespace Ipa
     {
       base.FromXml( xeParent );
       // The field is reset to an empty string before the loop so the repeated elements below can
-      // be appended to it. The reset happens even when the XML has no such element, so wgf ends up
-      // as "" instead of undefined.
+      // be appended to it. Without such an element wgf stays "", which is the undefined string.
       wgf = "";
       // Elements with names not listed below are ignored. For single-valued elements that appear
       // more than once, the last one wins.

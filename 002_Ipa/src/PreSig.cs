@@ -189,7 +189,7 @@ namespace Ipa
                 m_sel = new Pre72002();
             else if (objNo == 72003) //SonstigerundSchutzun
                 m_sel = new Pre72003();
-            else if (objNo == 73008) //Lagefestpunkt
+            else if (objNo == 73008) //GemarkungsteilFlur
                 m_sel = new Pre73008();
 
             // Only created rules are cached, so the dictionary never holds null.
