@@ -64,6 +64,25 @@ namespace Tests
         }
 
         [Fact]
+        public void GroupObservationsGoUnderTheSetupTheyNameAndAnUnknownSetupLeavesTheFileWhole()
+        {
+            using (var dir = new TempDir())
+            {
+                // The first group names two setups; the second an unknown one; the third A again.
+                XElement result = Run(dir, LandXml("grads",
+                    "<Survey><InstrumentSetup id='A' stationName='1'/><InstrumentSetup id='B' stationName='2'/>" +
+                    "<ObservationGroup><RawObservation setupID='A' horizAngle='1'><TargetPoint name='10'/></RawObservation>" +
+                    "<RawObservation setupID='B' horizAngle='2'><TargetPoint name='20'/></RawObservation></ObservationGroup>" +
+                    "<ObservationGroup><RawObservation setupID='X' horizAngle='3'><TargetPoint name='30'/></RawObservation></ObservationGroup>" +
+                    "<ObservationGroup><RawObservation setupID='A' horizAngle='4'><TargetPoint name='40'/></RawObservation></ObservationGroup></Survey>"));
+
+                Assert.Equal(new[] { "1:10", "2:20", "1:40" }, result.Elements("SO_PM")
+                    .Select(s => (string)s.Attribute("stp") + ":" + string.Join(",", s.Elements("Zp").Select(z => (string)z.Attribute("pn")))));
+                Assert.Equal("30", (string)result.Element("Zp").Attribute("pn"));
+            }
+        }
+
+        [Fact]
         public void DecimalDegreesAreTurnedIntoGon()
         {
             using (var dir = new TempDir())

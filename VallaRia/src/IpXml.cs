@@ -199,8 +199,8 @@ namespace VallaRia
             m_xwOut.WriteAttributeString("stp", pn);
             if (!double.IsNaN(hi)) m_xwOut.WriteAttributeString("hi", DblToStr(hi, 3));
             if (code != "") m_xwOut.WriteAttributeString("code", code);
-            // m_instRecNo counts SO_PM records. This overload leaves SO_PM open for the caller to
-            // close.
+            // m_instRecNo counts the open SO_PM records. This overload leaves SO_PM open for the
+            // caller to close.
             m_instRecNo++;
         }
 

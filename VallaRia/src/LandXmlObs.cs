@@ -205,10 +205,13 @@ namespace VallaRia
                 {
                     setupId = Attribute(xe, "setupID");
                     // If the id is not found, TryGetValue sets m_polarStp to null, and the
-                    // observation is written without a setup header.
+                    // observation is written without a setup header. Another setup starts a new
+                    // header.
                     if (m_polarStp == null || m_polarStp.InstSetupId != setupId)
                     {
+                        PolarStp prior = m_polarStp;
                         m_stps.TryGetValue(setupId, out m_polarStp);
+                        if (m_polarStp != prior) m_obsRecNo = 0;
                     }
                     ReadObs(xe);
                 }
@@ -280,6 +283,7 @@ namespace VallaRia
                     if (m_instRecNo > 0)
                     {
                         m_xwOut.WriteEndElement();
+                        m_instRecNo--;
                     }
                     if (m_polarStp != null)
                     {
