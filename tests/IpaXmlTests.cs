@@ -1,4 +1,9 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
 using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using System.Xml.Linq;
 using Ipa;
 using Xunit;
@@ -47,6 +52,35 @@ namespace Tests
 
             var again = new AX_DQPunktort(XElement.Parse(written.ToString()));
             Assert.Equal(((bool?)true, "Vermessung"), (again.lagezuverlaessigkeit, again.herkunft.source.description));
+        }
+
+        // The property grid's drop-down; a user clicks the date Pick in the calendar.
+        class DropDown : IServiceProvider, IWindowsFormsEditorService
+        {
+            public DateTime Pick;
+            public object GetService(Type type) { return this; }
+            public void CloseDropDown() { }
+            public DialogResult ShowDialog(Form dialog) { return DialogResult.None; }
+            public void DropDownControl(Control control)
+            {
+                var calendar = (MonthCalendar)control;
+                calendar.SetDate(Pick);
+                typeof(MonthCalendar).GetMethod("OnDateSelected", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(calendar, new object[] { new DateRangeEventArgs(Pick, Pick) });
+            }
+        }
+
+        [Fact]
+        public void DatePickedInTheGridIsTheNewValueAlsoFromTheMinimumDate()
+        {
+            var person = new AX_Person();
+            PropertyDescriptor property = TypeDescriptor.GetProperties(person)["geburtsdatum"];
+            var editor = (UITypeEditor)property.GetEditor(typeof(UITypeEditor));
+            var pick = new DropDown { Pick = new DateTime(2001, 2, 3) };
+
+            property.SetValue(person, editor.EditValue(null, pick, new DateTime(1970, 1, 2)));
+            Assert.Equal(pick.Pick, person.geburtsdatum);
+            Assert.Equal(pick.Pick, editor.EditValue(null, pick, DateTime.MinValue));
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Ipa
   {
     IWindowsFormsEditorService m_editorService;
     MonthCalendar m_calendar;
+    bool m_picked;
 
     public DateTimeEditor()
     {
@@ -23,6 +24,7 @@ namespace Ipa
     void m_calendar_DateSelected(object sender, DateRangeEventArgs e)
     {
       // Choosing a date ends the drop-down at once; only one date can be selected.
+      this.m_picked = true;
       this.m_editorService.CloseDropDown();
     }
 
@@ -33,15 +35,17 @@ namespace Ipa
 
         if (this.m_editorService != null)
         {
-            // A null value starts the calendar on today.
-            if (value != null)
+            // A null value, or one before the calendar's first date, starts the calendar on today.
+            if (value != null && (DateTime)value >= this.m_calendar.MinDate)
                 this.m_calendar.SetDate((DateTime)value);
             else
                 this.m_calendar.SetDate(DateTime.Today);
+            this.m_picked = false;
             this.m_editorService.DropDownControl(this.m_calendar);
-
+            if (this.m_picked)
+                value = this.m_calendar.SelectionStart;
         }
-        // The incoming value is returned unchanged; the picked date is not written back.
+        // Without a picked date the incoming value is returned unchanged.
         return value;
     }
 
