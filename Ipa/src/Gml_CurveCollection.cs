@@ -158,9 +158,9 @@ namespace Ipa
                 if( curveMembers[i].FindPoint(p0, r0, ref found) ) {
                     bFind = true;
                     // The hit was a start point, so the segment before it sits at the end of the
-                    // last curve. This treats the collection as a ring.
+                    // preceding curve; the first curve's is the last curve, as in a ring.
                     if (found.PriorSegment == null) {
-                        CurveMembers[CurveMembers.Count - 1].FindPoint(p0, r0, ref found);
+                        CurveMembers[(i > 0 ? i : CurveMembers.Count) - 1].FindPoint(p0, r0, ref found);
                     }
                     // The hit was an end point, so the following segment is taken from the next
                     // curve. Unlike the prior side, the last curve does not wrap to the first.
