@@ -118,9 +118,9 @@ namespace Ipa
         {
             if (m_xeBackup != null)
             {
-                // The backup itself becomes m_xeObj, so edits made after a recover change the
-                // backup as well.
-                OpenAxObj(m_xeBackup, false);
+                // A copy of the backup becomes m_xeObj, so edits made after a recover do not reach
+                // the backup.
+                OpenAxObj(new XElement(m_xeBackup), false);
             }
         }
 
