@@ -14,8 +14,8 @@ namespace Ipa
 		AA_Objekt_G						// abgeleitetes Basisobjekt
 	{
 		/// <summary>
-		/// The surface is null until read or created; the geometry members below read it without a
-		/// null check.
+		/// The surface is null until read or created; the geometry members below, but for Bounds, read
+		/// it without a null check.
 		/// </summary>
 		private	Gml_Surface	m_sur;			// position von Flaechenobjekt
 		/// <summary>Konstruktor. Initialisiert den Objektzustand als <i>undef</i>.</summary>
@@ -90,7 +90,7 @@ namespace Ipa
 		public override Geometry GetGeometry		()	 { return m_sur == null? null: m_sur.Geometry; }
 		/// <summary>Liefert die Ausdehnung aller Geometrieobjekte in Weltkoordinaten.</summary>
 		[Browsable(false)]
-		public override Rect	Bounds			{	get { m_sur.Geometry.Transform = null; return m_sur.Geometry.Bounds; } }
+		public override Rect	Bounds			{	get { if (!HasGeometry) return Rect.Empty; m_sur.Geometry.Transform = null; return m_sur.Geometry.Bounds; } }
 		// Zeichnen
 		/// <summary>Zeichnen Grafikdarstellung der Geometrie ohne Beschriftung mit aktuell eingestellten Farben.</summary>
 		/// <param name="grView">Ansicht auf das Objekt.</param>
