@@ -107,13 +107,14 @@ namespace Ipa
         }
 
         /// <summary>
-        /// Merges the two segments: prior now ends where next ended and next is removed. Both must
-        /// be non-null.
+        /// Merges the two segments: prior now ends where next ended and next is removed. At the
+        /// first or last point of an open curve one side is null, and the other segment is removed.
         /// </summary>
         public void DeleteNode(Gml_CurveSegment priorSegment, Gml_CurveSegment nextSegment)
         {
-            priorSegment .LastPoint = nextSegment.LastPoint;
-            nextSegment.Remove();
+            if (priorSegment != null && nextSegment != null)
+                priorSegment .LastPoint = nextSegment.LastPoint;
+            (nextSegment ?? priorSegment).Remove();
         }
 
         public void SetState(IpGeomState state)

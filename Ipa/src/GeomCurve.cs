@@ -132,8 +132,6 @@ namespace Ipa
                 m_selCurve = SelectCurve;
                 m_priorSegment = m_grView.FoundPt.PriorSegment;
                 m_nextSegment = m_grView.FoundPt.NextSegment;
-                // DeleteNode needs both segments, so deleting the first or last point of an open
-                // curve fails there.
                 DeleteNode(m_priorSegment, m_nextSegment);
 
                 m_selCurve.RefreshGeometry();
