@@ -269,7 +269,9 @@ namespace Ipa
         }
         public override XElement ToXml()
         {
-            return Gml.Element("ArcString");
+            XElement xel = Gml.Element("ArcString");
+            FillXml(xel);
+            return xel;
         }
         /// <summary>
         /// Needs at least three points: start, a point on the arc, and end. The circle through them
@@ -321,7 +323,7 @@ namespace Ipa
             return xel;
         }
         /// <summary>
-        /// Same drawing as the base class. The difference is that ToXml writes out the points.
+        /// Same drawing as the base class; ToXml differs only in the element name.
         /// </summary>
         public override void FillGeometry(PathFigure figure)
         {
