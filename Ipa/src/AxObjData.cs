@@ -798,8 +798,7 @@ namespace Ipa
                 bool isArz = m_flurSt.abweichenderRechtszustand == true;
                 {
                     d.Arz = isArz;
-                    // Points from the parcel's position element are appended, so earlier parcels'
-                    // points stay in the list.
+                    // CollectPoins clears the list first, so only this parcel's points are kept.
                     PreBase.CollectPoins(Alkis.Element(xeFlurSt, "position"), m_points);
                 }
             }
